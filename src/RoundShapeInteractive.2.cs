@@ -5,27 +5,12 @@ using System.Windows.Forms;
 
 namespace Lanrenex.Classes
 {
-    public partial class RoundShapeInteractive : UserControl
+    public partial class RoundShapeInteractive : RoundShape
     {
-        public RoundShapeInteractive()
-        {
-            DoubleBuffered = true;
-            InitializeComponent();
-        }
         int _BorderSize = 3;
         int _BorderRound = 4;
-        Color _DefaultColor = Color.FromArgb(45, 45, 48);
         Color _BackColor2 = Color.FromArgb(45, 45, 48);
         Color _ButtonBorderColor = Color.Transparent;
-        public Color DefaultColor
-        {
-            get { return _DefaultColor; }
-            set
-            {
-                _DefaultColor = value;
-                Invalidate();
-            }
-        }
         public Color BackColor2
         {
             get { return _BackColor2; }
@@ -121,18 +106,6 @@ namespace Lanrenex.Classes
             }
             base.Invalidate();
         }
-        public void FadeIn(double delay=3)
-        {
-            FadeBorder.X = base.Width / 2;
-            FadeTimer.Interval = (int)delay;
-            FadeTimer.Enabled = true;
-        }
-        public void FadeOut(double delay=3)
-        {
-            FadeBorder.X = base.Width / 2;
-            FadeTimer.Interval = (int)delay;
-            FadeTimer.Enabled = true;
-        }
         void SetFadeColor(Color color)
         {
             FadeColor = color;
@@ -183,6 +156,10 @@ namespace Lanrenex.Classes
                     d = Program.LightTheme? Color.Gainsboro : this.BackColor;
                 SetColor(StorageBook.FadeColor(FadeColor, hover ? c : d));
             }
+        }
+        private void Container_BackColorChanged(object sender, EventArgs e)
+        {
+            Invalidate();
         }
         void SetBorderColor(Color color)
         {
@@ -310,8 +287,8 @@ namespace Lanrenex.Classes
                     Brush backColor2Brush = new SolidBrush(BackColor2);
                     if (BorderRound > 0)
                     {
-                        using (GraphicsPath pathSurface = RoundedRect(rectSurface, BorderRound))
-                        using (GraphicsPath pathBorder = RoundedRect(rectBorder, BorderRound))
+                        using (GraphicsPath pathSurface = GetRoundedRectangle(rectSurface, BorderRound))
+                        using (GraphicsPath pathBorder = GetRoundedRectangle(rectBorder, BorderRound))
                         using (Pen penSurface2 = new Pen(this.Parent.BackColor, smoothSize))
                         using (Pen penBorder2 = new Pen(ButtonBorderColor, BorderSize))
                         using (Brush windowColorBrush = new SolidBrush(DefaultColor))

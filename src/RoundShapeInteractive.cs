@@ -9,7 +9,7 @@ namespace Lanrenex.Classes
     /// Shape whose BackColor fades between RealColor and a scaled version of it on timer ticks.
     /// ColorIntensity 1.0 means RealColor unchanged.
     /// </summary>
-    public class RoundShapeInteractive : RoundShape
+    public partial class RoundShapeInteractive : RoundShape
     {
         private IContainer components;
         private Timer changeColorEnter;
@@ -21,6 +21,7 @@ namespace Lanrenex.Classes
 
         public RoundShapeInteractive()
         {
+            this.DoubleBuffered = true;
             this.InitializeComponent();
         }
 

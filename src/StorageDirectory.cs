@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Lanrenex.Classes.GUIClasses;
+using System.Text;
+using Ionic.Zip;
 using System.Windows.Forms;
 
 namespace Lanrenex.Classes
@@ -123,8 +124,25 @@ namespace Lanrenex.Classes
 	}
 
 
+        /// <summary>
+        /// Adds a local zip under its own file name. Its ROOT.CS entry (UTF-16, like RUN.CS) gives
+        /// the names and descriptions; a zip without one shows with its file name alone.
+        /// </summary>
         public void ParseZip(string path, StorageHierarchy parentHierarchy)
-        { 
+        {
+            string script = "F:";
+
+            using (ZipFile zip = new ZipFile(path))
+            {
+                ZipEntry entry = zip["ROOT.CS"];
+                if (entry != null)
+                {
+                    using (StreamReader reader = new StreamReader(entry.OpenReader(), Encoding.Unicode))
+                        script = reader.ReadToEnd();
+                }
+            }
+
+            parentHierarchy.ParseDirectory(this, script.Replace("\r", "").Split('\n'), -1, true, path);
         }
 
 	

@@ -614,8 +614,8 @@ namespace Lanrenex.Classes
         }
         private static bool IsInsideDirectory(string baseDirectory, string path)
         {
-            string root = Path.GetFullPath(baseDirectory + @"\");
-            string full = Path.GetFullPath(path);
+            string root = System.IO.Path.GetFullPath(baseDirectory + @"\");
+            string full = System.IO.Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
         private byte[] GetResourceBuffer(string source)
@@ -701,7 +701,7 @@ namespace Lanrenex.Classes
         {
             try
             {
-                if (Path.GetExtension(file).ToLower() != ".lnk")
+                if (System.IO.Path.GetExtension(file).ToLower() != ".lnk")
                 {
                     throw new Exception("Supplied file must be a .LNK file");
                 }
