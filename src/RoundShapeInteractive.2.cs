@@ -16,6 +16,10 @@ namespace Lanrenex.Classes
             get { return _BackColor2; }
             set
             {
+                // OnPaint sets this on every paint, so repainting only on a change keeps the tile
+                // from repainting itself without end.
+                if (_BackColor2 == value)
+                    return;
                 _BackColor2 = value;
                 Invalidate();
             }
