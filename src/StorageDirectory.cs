@@ -126,11 +126,11 @@ namespace Lanrenex.Classes
 
         /// <summary>
         /// Adds a local zip under its own file name. Its ROOT.CS entry (UTF-16, like RUN.CS) gives
-        /// the names and descriptions; a zip without one shows with its file name alone.
+        /// the names and descriptions; a zip without one shows its file name as its name.
         /// </summary>
         public void ParseZip(string path, StorageHierarchy parentHierarchy)
         {
-            string script = "F:";
+            string script = string.Format("F:\nName:{0} \"{1}\"", UILocalization.CurrentLanguage, new FileInfo(path).Name);
 
             using (ZipFile zip = new ZipFile(path))
             {

@@ -67,7 +67,7 @@ Description:ENG "Documents and tools"
 
 \tU:Picture
 \tName:ENG "Picture"
-\tLink:http://127.0.0.1:8021/picture.png
+\tDescription:ENG "http://127.0.0.1:8021/picture.png#140"
 
 \tD:Sub
 \tName:ENG "Subfolder"

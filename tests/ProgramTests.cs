@@ -111,7 +111,7 @@ namespace Lanrenex.Tests
                 StorageFile file = Assert.IsType<StorageFile>(Assert.Single(hierarchy.Root.Files));
                 Assert.Equal("plain.zip", file.ObjectName);
                 Assert.Equal(StorageType.NF, file.StorageType);
-                Assert.Empty(file.Descriptions);
+                Assert.Equal("plain.zip", file.GetName("ENG"));
             }
         }
     }
