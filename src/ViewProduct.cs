@@ -289,7 +289,7 @@ namespace Lanrenex.Classes
         {
             RegistryKey classes = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes");
             if (classes == null)
-                return null;
+                return new string[0];
             List<string> values = new List<string>();
             string[] subkeys = classes.GetSubKeyNames();
             foreach (string key in subkeys)
@@ -495,9 +495,6 @@ namespace Lanrenex.Classes
                                     file_source += "\\";
                             }
                             ICollection<ZipEntry> selectedEntries = file_filter_size == 1 ? zip.SelectEntries(file_source + file_filter) : zip.SelectEntries(file_filter, file_source);
-                            DirectoryInfo sourceDirectory = new DirectoryInfo(file_source);
-                            if (!sourceDirectory.Exists)
-                                sourceDirectory.Create();
                             foreach (ZipEntry entry in selectedEntries)
                             {
                                 string path = file_dest + @"\" + entry.FileName.Remove(0, file_source.Length);
@@ -921,13 +918,13 @@ namespace Lanrenex.Classes
         {
             if (!IsExecute())
             {
-                BeginExecute(UILocalization.FindLocalValue("ExecBegin"), UILocalization.FindLocalValue("ExecBeginDesc"), Program.LightTheme ? Color.MediumSeaGreen : Color.LightGreen);
                 FileInfo readerPath = new FileInfo(this.storageFile.GetPath());
                 if (!readerPath.Exists)
                 {
                     MessageBox.Show(UILocalization.FindLocalValue("notAvailable"), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+                BeginExecute(UILocalization.FindLocalValue("ExecBegin"), UILocalization.FindLocalValue("ExecBeginDesc"), Program.LightTheme ? Color.MediumSeaGreen : Color.LightGreen);
                 AdjustExecFile(readerPath.FullName);
                 AdjustLocaleFile(readerPath.FullName);
                 ResetLog();
