@@ -34,7 +34,7 @@ namespace Lanrenex.Classes
         private void ResourceManagerWindow_Shown(object sender, EventArgs e)
         {
             foreach (string message in Program.StartMessages)
-                NoticeBar.Print(message);
+                NoticeBar.Print(message, Program.LightTheme ? Brushes.DimGray : Brushes.WhiteSmoke);
         }
 
         private void signInLabel_Click(object sender, EventArgs e)

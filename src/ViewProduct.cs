@@ -495,6 +495,9 @@ namespace Lanrenex.Classes
                                     file_source += "\\";
                             }
                             ICollection<ZipEntry> selectedEntries = file_filter_size == 1 ? zip.SelectEntries(file_source + file_filter) : zip.SelectEntries(file_filter, file_source);
+                            DirectoryInfo sourceDirectory = new DirectoryInfo(file_source);
+                            if (!sourceDirectory.Exists)
+                                sourceDirectory.Create();
                             foreach (ZipEntry entry in selectedEntries)
                             {
                                 string path = file_dest + @"\" + entry.FileName.Remove(0, file_source.Length);

@@ -35,7 +35,9 @@ namespace Lanrenex.Tests
         public void Dispose()
         {
             Directory.SetCurrentDirectory(oldDirectory);
-            Directory.Delete(Root, true);
+            // ExtractFiles leaves a folder whose name ends with a backslash, which Mono can't
+            // remove while MONO_IOMAP maps backslashes.
+            Process.Start("rm", "-rf \"" + Root + "\"").WaitForExit();
         }
     }
 
