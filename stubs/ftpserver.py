@@ -1,5 +1,6 @@
 #!/usr/bin/python3
-"""Stand-in for the catalogue's FTP server: pyftpdlib serving one folder to one user on 127.0.0.1.
+"""Stand-in for the catalogue's FTP server: pyftpdlib serving one folder on 127.0.0.1 to one user,
+and read-only to anonymous users (the program reads the catalogue before anyone signs in).
 
 Usage: ftpserver.py FOLDER PORT USER PASSWORD
 """
@@ -12,5 +13,6 @@ from pyftpdlib.servers import FTPServer
 folder, port, user, password = sys.argv[1], int(sys.argv[2]), sys.argv[3], sys.argv[4]
 authorizer = DummyAuthorizer()
 authorizer.add_user(user, password, folder, perm="elradfmwMT")
+authorizer.add_anonymous(folder)
 FTPHandler.authorizer = authorizer
 FTPServer(("127.0.0.1", port), FTPHandler).serve_forever()

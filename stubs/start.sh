@@ -14,7 +14,8 @@ done
 dotnet build "$STUBS/../src" -o "$RUN/System" -nologo -v q
 # The code names the locale file both Locale.cs and locale.cs; MONO_IOMAP does not ignore case here.
 ln -sf Locale.cs "$RUN/System/locale.cs"
-sed -i "s|<appSettings>|<appSettings>\n    <add key=\"RootLocal\" value=\"$RUN/Data/\" />|" "$RUN/System/GUI.exe.config"
+grep -q 'key="RootLocal"' "$RUN/System/GUI.exe.config" ||
+    sed -i "s|<appSettings>|<appSettings>\n    <add key=\"RootLocal\" value=\"$RUN/Data/\" />|" "$RUN/System/GUI.exe.config"
 
 if [ ! -d "$RUN/Server" ]; then
     mkdir -p "$RUN/Data/Docs" "$RUN/Server/Root" "$RUN/Server/Docs/Sub" "$RUN/Server/dev"
