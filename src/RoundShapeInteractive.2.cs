@@ -238,6 +238,10 @@ namespace Lanrenex.Classes
         }
         protected override void OnPaint(PaintEventArgs pevent)
         {
+            // Under Mono a tile that "Delete item" took out of its panel still gets the paint that
+            // the panel's Refresh queued; it has no parent colour to paint with.
+            if (Parent == null)
+                return;
             if (hover)
             {
                 if (!Program.LightTheme)

@@ -227,6 +227,60 @@ namespace Lanrenex.Tests
             Assert.Equal("", CoreExecuter.Stack_PeekString());
         }
 
+        /// <summary>
+        /// Opens the theme selector as the start and the window do, picks the label and presses
+        /// Continue; a restart question is answered Cancel. Gives the number of questions.
+        /// </summary>
+        private static int ChooseTheme(string label)
+        {
+            int questions = 0;
+            Dialogs.Answer(form =>
+            {
+                ViewThemeSelector selector = form.Controls.OfType<ViewThemeSelector>().SingleOrDefault();
+                if (selector == null)
+                {
+                    questions++;
+                    form.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Handler(selector, "label2_Click", selector.Controls.Find(label, true).Single());
+                form.BeginInvoke((MethodInvoker)(() => Handler(selector, "label6_Click", selector)));
+            }, () => Program.ShowThemeSelector(null));
+            return questions;
+        }
+
+        private static void Handler(object target, string handler, object sender)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { sender, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void ThemeIsAppliedOnFirstStartAndNeedsARestartLater()
+        {
+            using (ProgramFolder folder = new ProgramFolder())
+            {
+                string theme = Path.Combine(folder.System, "Theme.cs");
+                try
+                {
+                    Program.LightTheme = false;
+                    Program.Initialized = false;
+                    Assert.Equal(0, ChooseTheme("lightLabel"));
+                    Assert.Equal("LIGHT", File.ReadAllText(theme));
+                    Assert.True(Program.LightTheme);
+
+                    Program.Initialized = true;
+                    Assert.Equal(1, ChooseTheme("darkLabel"));
+                    Assert.Equal("DARK", File.ReadAllText(theme));
+                    Assert.True(Program.LightTheme);
+                }
+                finally
+                {
+                    Program.LightTheme = false;
+                    Program.Initialized = false;
+                }
+            }
+        }
+
         [Fact]
         public void FirstStartSavesTheChosenLanguage()
         {

@@ -73,6 +73,26 @@ namespace Lanrenex.Tests
         }
 
         [Fact]
+        public void LoadHierarchyReadsTheCatalogueOverFtpBeforeSignIn()
+        {
+            using (ProgramFolder folder = new ProgramFolder())
+            using (Servers servers = new Servers())
+            {
+                Program.Account.RootHttp = "";
+                Program.Account.Login = "";
+                Program.Account.Password = "";
+                Directory.CreateDirectory(Path.Combine(servers.Folder, "Root"));
+                File.WriteAllText(Path.Combine(servers.Folder, "Root", "Root.cs"), "1\n2\n3\nF:o.zip\nName:ENG \"Served\"\n");
+
+                StorageHierarchy hierarchy = Program.LoadHierarchy();
+
+                StorageFile file = Assert.IsType<StorageFile>(Assert.Single(hierarchy.Root.Files));
+                Assert.Equal("Served", file.GetName("ENG"));
+                Assert.Equal(StorageType.Online, file.StorageType);
+            }
+        }
+
+        [Fact]
         public void LoadHierarchyFallsBackToLocalRootWhenServerIsUnreachable()
         {
             using (ProgramFolder folder = new ProgramFolder())

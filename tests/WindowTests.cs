@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -27,11 +30,16 @@ namespace Lanrenex.Tests
             "Name:ENG \"Site\"\n" +
             "Link:http://127.0.0.1/\n";
 
-        private static void Click(ViewDirectory tile)
+        private static void Click(Control tile, string handler = "ViewDirectory_Click")
         {
-            MethodInfo click = typeof(ViewDirectory).GetMethod("ViewDirectory_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo click = tile.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
             click.Invoke(tile, new object[] { tile, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             Application.DoEvents();
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
         private static T Tile<T>(Control.ControlCollection controls, string name) where T : Control
@@ -87,6 +95,59 @@ namespace Lanrenex.Tests
                 Click(docs);
                 Assert.Single(window.Items.Controls);
                 Assert.Same(docs.viewStorage, window.Items.Controls[0]);
+            }
+        }
+
+        [Fact]
+        public void WebLinkWithoutAnHttpAddressIsLoggedAndReported()
+        {
+            using (ProgramFolder folder = new ProgramFolder())
+            using (Form form = new Form())
+            {
+                StorageWebLink link = new StorageWebLink();
+                link.SetDescription("file:///tmp/a.zip", "ENG");
+                ViewWebLink tile = new ViewWebLink();
+                tile.SetWebLink(link);
+                form.Controls.Add(tile);
+                form.Show();
+                int messages = 0;
+
+                Dialogs.Answer(dialog => { messages++; dialog.Close(); }, () => Click(tile, "ViewWebLink_Click"));
+
+                Assert.Equal(1, messages);
+                Assert.Contains("bad link: file:///tmp/a.zip", File.ReadAllText(Path.Combine(folder.System, "GUI.log")));
+            }
+        }
+
+        [Fact]
+        public void ContentShowsAPictureAtItsHeightAndAVideoAsALink()
+        {
+            using (ProgramFolder folder = new ProgramFolder())
+            {
+                string picture = Path.Combine(folder.System, "picture.png");
+                using (Bitmap bitmap = new Bitmap(8, 8))
+                    bitmap.Save(picture, ImageFormat.Png);
+                StorageHierarchy hierarchy = new StorageHierarchy();
+                hierarchy.ParseScript("header\nD:Docs\nName:ENG \"Docs\"\nDescription:ENG \"Documents\"\n" +
+                    "\tU:Pic\n\tName:ENG \"Pic\"\n\tDescription:ENG \"" + picture + "#140\"\n" +
+                    "\tU:Video\n\tName:ENG \"Video\"\n\tDescription:ENG \"https://www.youtube.com/watch?v=abc\"\n");
+
+                using (ResourceManagerWindow window = new ResourceManagerWindow(hierarchy))
+                {
+                    window.Show();
+                    ViewDirectory docs = Tile<ViewDirectory>(window.LeftMenu.Tiles.Controls, "Docs");
+                    Click(docs);
+
+                    ViewContent pic = Tile<ViewContent>(docs.viewStorage.Items.Controls, "Pic");
+                    Assert.Equal(picture, Field<PictureBox>(pic, "pictureBoxTitle").ImageLocation);
+                    Assert.Equal(140, pic.Height);
+                    Assert.True(Field<PictureBox>(pic, "pictureBoxTitle").Visible);
+                    Assert.False(Field<Label>(pic, "openInBrowser").Visible);
+
+                    ViewContent video = Tile<ViewContent>(docs.viewStorage.Items.Controls, "Video");
+                    Assert.True(Field<Label>(video, "openInBrowser").Visible);
+                    Assert.False(Field<PictureBox>(video, "pictureBoxTitle").Visible);
+                }
             }
         }
     }
