@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Ionic.Zip;
 using Lanrenex.Classes;
@@ -37,7 +36,7 @@ namespace Lanrenex.Tests
             ResourceManagerWindow window = new ResourceManagerWindow(hierarchy);
             window.Show();
             ViewDirectory tile = window.LeftMenu.Tiles.Controls.OfType<ViewDirectory>().Single(c => c.Name == "Docs");
-            Call(tile, "ViewDirectory_Click");
+            Private.Click(tile, "ViewDirectory_Click");
             docs = tile.viewStorage;
             return window;
         }
@@ -55,20 +54,13 @@ namespace Lanrenex.Tests
             return view.Items.Controls.Cast<Control>().Single(c => c.Name == name);
         }
 
-        private static void Call(object target, string handler)
-        {
-            MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            method.Invoke(target, new object[] { target, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-            Application.DoEvents();
-        }
-
         /// <summary>
         /// Runs the handler, closing each message box it shows; gives their number.
         /// </summary>
         private static int Run(object target, string handler)
         {
             int messages = 0;
-            Dialogs.Answer(form => { messages++; form.Close(); }, () => Call(target, handler));
+            Dialogs.Answer(form => { messages++; form.Close(); }, () => Private.Click(target, handler));
             return messages;
         }
 
@@ -97,8 +89,8 @@ namespace Lanrenex.Tests
                 ViewStorage docs;
                 using (Open(hierarchy, out docs))
                 {
-                    Call(Tile(docs, "Alpha product"), "moveDownToolStripMenuItem_Click");
-                    Call(Tile(docs, "Gamma product"), "removeItemToolStripMenuItem_Click");
+                    Private.Click(Tile(docs, "Alpha product"), "moveDownToolStripMenuItem_Click");
+                    Private.Click(Tile(docs, "Gamma product"), "removeItemToolStripMenuItem_Click");
                     object[][] handlers =
                     {
                         new object[] { Tile(docs, "Alpha product"), "updateToolStripMenuItem_Click" },
@@ -138,9 +130,9 @@ namespace Lanrenex.Tests
                 ViewStorage docs;
                 using (Open(Parse(Catalogue), out docs))
                 {
-                    StorageDirectory directory = (StorageDirectory)typeof(ViewStorage).GetField("storageDirectory", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(docs);
-                    Call(docs, "insertFolder_Click");
-                    Call(docs, "insertTitleToolStripMenuItem_Click");
+                    StorageDirectory directory = Private.Field<StorageDirectory>(docs, "storageDirectory");
+                    Private.Click(docs, "insertFolder_Click");
+                    Private.Click(docs, "insertTitleToolStripMenuItem_Click");
 
                     StorageDirectory made = Assert.IsType<StorageDirectory>(directory.Files[directory.Files.Count - 2]);
                     Assert.IsType<StorageGroup>(directory.Files.Last());

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Lanrenex.Classes;
 using Lanrenex.Forms;
@@ -25,12 +24,6 @@ namespace Lanrenex.Tests
         private static void Press(Form form, string button)
         {
             ((Button)form.Controls.Find(button, true).Single()).PerformClick();
-        }
-
-        private static void Call(object target, string handler)
-        {
-            MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            method.Invoke(target, new object[] { target, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
         }
 
         private static StorageFile Product()
@@ -80,7 +73,7 @@ namespace Lanrenex.Tests
                     dialog.Log.Text = "dev";
                     dialog.Pas.Text = "secret";
                     Press(form, button);
-                }, () => Call(tile, "signIn_Click"));
+                }, () => Private.Click(tile, "signIn_Click"));
             }
             Assert.Equal(1, answered);
         }
@@ -115,7 +108,7 @@ namespace Lanrenex.Tests
                     answered++;
                     edit((UITagEditor)form);
                     Press(form, button);
-                }, () => Call(product, "editTagsToolStripMenuItem_Click"));
+                }, () => Private.Click(product, "editTagsToolStripMenuItem_Click"));
                 Assert.Equal(1, answered);
                 Assert.Equal(product.storageFile.GetName("ENG"), product.TextName);
                 return product.storageFile;
@@ -243,15 +236,10 @@ namespace Lanrenex.Tests
                     form.DialogResult = DialogResult.Cancel;
                     return;
                 }
-                Handler(selector, "label2_Click", selector.Controls.Find(label, true).Single());
-                form.BeginInvoke((MethodInvoker)(() => Handler(selector, "label6_Click", selector)));
+                Private.Click(selector, "label2_Click", selector.Controls.Find(label, true).Single());
+                form.BeginInvoke((MethodInvoker)(() => Private.Click(selector, "label6_Click")));
             }, () => Program.ShowThemeSelector(null));
             return questions;
-        }
-
-        private static void Handler(object target, string handler, object sender)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { sender, EventArgs.Empty });
         }
 
         [Fact]

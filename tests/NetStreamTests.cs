@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Lanrenex.Classes;
@@ -162,19 +161,18 @@ namespace Lanrenex.Tests
             Directory.CreateDirectory(Path.Combine(servers.Folder, "dev"));
             File.WriteAllText(Path.Combine(servers.Folder, "dev", "dev"), "developer");
             ViewLogIn view = new ViewLogIn();
-            MethodInfo sign = typeof(ViewLogIn).GetMethod("sing_Click", BindingFlags.Instance | BindingFlags.NonPublic);
-            Func<string, TextBox> box = name => (TextBox)typeof(ViewLogIn).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Func<string, TextBox> box = name => Private.Field<TextBox>(view, name);
             int messages = 0;
 
             box("login").Text = "nobody";
-            Dialogs.Answer(form => { messages++; form.Close(); }, () => sign.Invoke(view, new object[] { view, EventArgs.Empty }));
+            Dialogs.Answer(form => { messages++; form.Close(); }, () => Private.Click(view, "sing_Click"));
             Assert.Equal(1, messages);
             Assert.Equal("dev", Program.Account.Login);
 
             Program.Account.Login = "other";
             box("login").Text = "Dev";
             box("password").Text = "secret";
-            sign.Invoke(view, new object[] { view, EventArgs.Empty });
+            Private.Click(view, "sing_Click");
             Assert.Equal("dev", Program.Account.Login);
             Assert.Equal("secret", Program.Account.Password);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -51,19 +50,10 @@ namespace Lanrenex.Tests
             return Path.Combine(folder.Data, "Docs", "a.zip");
         }
 
-        private static void Click(ViewProduct view, string handler)
-        {
-            typeof(ViewProduct).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
-        }
-
-        private static T Field<T>(ViewProduct view, string name)
-        {
-            return (T)typeof(ViewProduct).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-        }
 
         private static void Execute(ViewProduct view)
         {
-            Click(view, "executeToolStripMenuItem_Click");
+            Private.Click(view, "executeToolStripMenuItem_Click");
         }
 
         // Runs code with the repository's stubs/ (Explorer.exe) first on PATH.
@@ -121,7 +111,7 @@ namespace Lanrenex.Tests
                 Assert.Equal("one", File.ReadAllText(Path.Combine(over, "one.txt")));
                 Assert.Equal("two", File.ReadAllText(Path.Combine(over, "two.txt")));
                 Assert.Empty(Directory.GetFiles(folder.Root, "escape.txt", SearchOption.AllDirectories));
-                ViewDownload status = Field<ViewDownload>(view, "viewDownload1");
+                ViewDownload status = Private.Field<ViewDownload>(view, "viewDownload1");
                 Assert.Equal(3, status.Value);
                 Assert.Equal(4, status.Max);
                 Assert.Equal(UILocalization.FindLocalValue("doneSuccess"), status.Description.Text);
@@ -141,7 +131,7 @@ namespace Lanrenex.Tests
                 Execute(view);
 
                 Assert.Equal("before\n", File.ReadAllText("exec.log"));
-                Assert.Equal(UILocalization.FindLocalValue("doneError"), Field<ViewDownload>(view, "viewDownload1").Description.Text);
+                Assert.Equal(UILocalization.FindLocalValue("doneError"), Private.Field<ViewDownload>(view, "viewDownload1").Description.Text);
             }
         }
 
@@ -162,7 +152,7 @@ namespace Lanrenex.Tests
 
                 Assert.Equal(1, asked);
                 Assert.Equal("", File.ReadAllText("exec.log"));
-                Assert.Equal(UILocalization.FindLocalValue("doneError"), Field<ViewDownload>(view, "viewDownload1").Description.Text);
+                Assert.Equal(UILocalization.FindLocalValue("doneError"), Private.Field<ViewDownload>(view, "viewDownload1").Description.Text);
             }
         }
 
@@ -211,7 +201,7 @@ namespace Lanrenex.Tests
                 Zip(Product(folder), "", "");
                 ViewProduct view = Tile(form, StorageType.Equal);
 
-                Dialogs.Answer(dialog => dialog.DialogResult = DialogResult.Yes, () => Click(view, "clearLocaleFilesToolStripMenuItem_Click"));
+                Dialogs.Answer(dialog => dialog.DialogResult = DialogResult.Yes, () => Private.Click(view, "clearLocaleFilesToolStripMenuItem_Click"));
 
                 Assert.False(File.Exists(Product(folder)));
                 Assert.Equal(StorageType.NF, view.Storage);
@@ -234,10 +224,10 @@ namespace Lanrenex.Tests
                 byte[] expected = File.ReadAllBytes(served);
                 ViewProduct view = Tile(form, StorageType.Equal, expected.Length, CoreExecuter.Crc32(served));
 
-                Click(view, "redownloadToolStripMenuItem_Click");
+                Private.Click(view, "redownloadToolStripMenuItem_Click");
                 Assert.Equal(StorageType.Different, view.Storage);
-                ViewDownload status = Field<ViewDownload>(view, "viewDownload1");
-                NetStream net = Field<NetStream>(view, "netStream");
+                ViewDownload status = Private.Field<ViewDownload>(view, "viewDownload1");
+                NetStream net = Private.Field<NetStream>(view, "netStream");
                 DateTime end = DateTime.Now.AddSeconds(30);
                 while ((status.Visible || net.IsDownload()) && DateTime.Now < end)
                 {
@@ -268,7 +258,7 @@ namespace Lanrenex.Tests
                     ComboBox name = Descendants(dialog).OfType<ComboBox>().First(c => c.Text == "a.exe");
                     name.Text = target;
                     Descendants(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                }, () => Click(view, "createOfflineInstallerToolStripMenuItem_Click")));
+                }, () => Private.Click(view, "createOfflineInstallerToolStripMenuItem_Click")));
 
                 byte[] installer = File.ReadAllBytes(Path.Combine(stubs, "UnionOfflineInstaller.exe"));
                 byte[] result = File.ReadAllBytes(target);
@@ -296,7 +286,7 @@ namespace Lanrenex.Tests
                 ViewProduct view = Tile(form, StorageType.Equal);
 
                 // Process.Start throws when Explorer.exe can't be started.
-                WithExplorer(() => Click(view, "viewLocalFilesToolStripMenuItem_Click"));
+                WithExplorer(() => Private.Click(view, "viewLocalFilesToolStripMenuItem_Click"));
             }
         }
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Lanrenex;
@@ -121,6 +122,28 @@ namespace Lanrenex.Tests
             ftp.Kill();
             http.Kill();
             Directory.Delete(Folder, true);
+        }
+    }
+
+    /// <summary>
+    /// Reaches the private handlers and fields of the program's controls.
+    /// </summary>
+    public static class Private
+    {
+        /// <summary>
+        /// Calls the handler as a left click from sender (the target itself by default) would,
+        /// then lets the window process what it queued.
+        /// </summary>
+        public static void Click(object target, string handler, object sender = null)
+        {
+            MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            method.Invoke(target, new object[] { sender ?? target, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Application.DoEvents();
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
     }
 

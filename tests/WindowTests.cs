@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Lanrenex.Classes;
 using Xunit;
@@ -30,16 +29,9 @@ namespace Lanrenex.Tests
             "Name:ENG \"Site\"\n" +
             "Link:http://127.0.0.1/\n";
 
-        private static void Click(Control tile, string handler = "ViewDirectory_Click")
+        private static void Click(ViewDirectory tile)
         {
-            MethodInfo click = tile.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            click.Invoke(tile, new object[] { tile, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+            Private.Click(tile, "ViewDirectory_Click");
         }
 
         private static T Tile<T>(Control.ControlCollection controls, string name) where T : Control
@@ -112,7 +104,7 @@ namespace Lanrenex.Tests
                 form.Show();
                 int messages = 0;
 
-                Dialogs.Answer(dialog => { messages++; dialog.Close(); }, () => Click(tile, "ViewWebLink_Click"));
+                Dialogs.Answer(dialog => { messages++; dialog.Close(); }, () => Private.Click(tile, "ViewWebLink_Click"));
 
                 Assert.Equal(1, messages);
                 Assert.Contains("bad link: file:///tmp/a.zip", File.ReadAllText(Path.Combine(folder.System, "GUI.log")));
@@ -139,14 +131,14 @@ namespace Lanrenex.Tests
                     Click(docs);
 
                     ViewContent pic = Tile<ViewContent>(docs.viewStorage.Items.Controls, "Pic");
-                    Assert.Equal(picture, Field<PictureBox>(pic, "pictureBoxTitle").ImageLocation);
+                    Assert.Equal(picture, Private.Field<PictureBox>(pic, "pictureBoxTitle").ImageLocation);
                     Assert.Equal(140, pic.Height);
-                    Assert.True(Field<PictureBox>(pic, "pictureBoxTitle").Visible);
-                    Assert.False(Field<Label>(pic, "openInBrowser").Visible);
+                    Assert.True(Private.Field<PictureBox>(pic, "pictureBoxTitle").Visible);
+                    Assert.False(Private.Field<Label>(pic, "openInBrowser").Visible);
 
                     ViewContent video = Tile<ViewContent>(docs.viewStorage.Items.Controls, "Video");
-                    Assert.True(Field<Label>(video, "openInBrowser").Visible);
-                    Assert.False(Field<PictureBox>(video, "pictureBoxTitle").Visible);
+                    Assert.True(Private.Field<Label>(video, "openInBrowser").Visible);
+                    Assert.False(Private.Field<PictureBox>(video, "pictureBoxTitle").Visible);
                 }
             }
         }
