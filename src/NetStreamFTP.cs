@@ -29,9 +29,13 @@ namespace Lanrenex.Classes
         public override void Download(object desc)
         {
             DownloadDescriptor d = (DownloadDescriptor)desc;
-            
+            FtpWebResponse loResponse = null;
+
             try
             {
+                // This runs before the request is made, so a cancel made while it connects is
+                // kept. Cancellation is polled only inside the loop below, once per chunk.
+                CancleDownload(false);
 
                 FtpWebRequest loRequest = (FtpWebRequest)WebRequest.Create(Program.Account.GetRootFtp() + "/" + d.FileIn);
                 loRequest.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -45,7 +49,7 @@ namespace Lanrenex.Classes
 
 
 
-                FtpWebResponse loResponse = (FtpWebResponse)loRequest.GetResponse();
+                loResponse = (FtpWebResponse)loRequest.GetResponse();
                 Stream loFTPStream = loResponse.GetResponseStream();
                 // FileOut may contain subfolders, so the parent folder is created first. Opening
                 // the file in a missing folder would throw.
@@ -58,10 +62,6 @@ namespace Lanrenex.Classes
                 // Only the underlying FileStream is used, so bytes are written unchanged with no
                 // text encoding. An existing file at this path is overwritten.
                 BinaryWriter fs = new BinaryWriter(new StreamWriter(local_path).BaseStream);
-                
-                // This runs only once the response and the local file are open. Cancellation is
-                // polled only inside the loop below, once per chunk.
-                CancleDownload(false);
 
                 try
                 {
@@ -141,6 +141,10 @@ namespace Lanrenex.Classes
                 Program.log.Write(e.Message);
                 lastError = e.Message;
                 Console.WriteLine(e);
+                if (loResponse != null)
+                {
+                    loResponse.Close();
+                }
                 if (d.Callback != null)
                 {
                     d.Callback(-1);
@@ -166,6 +170,8 @@ namespace Lanrenex.Classes
 
             try
             {
+                // A cancel left from an earlier transfer must not cut this read short.
+                CancleDownload(false);
 
                 FtpWebRequest loRequest = (FtpWebRequest)WebRequest.Create(Program.Account.GetRootFtp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
@@ -290,7 +296,9 @@ namespace Lanrenex.Classes
                 // StreamReader and reaches the outer catch as -1.
                 if (!dir_info.Directory.Exists)
                 {
+                    loRequest.Abort();
                     d.Callback(-1);
+                    SetDownloadThread(null);
                     return;
                 }
 
@@ -370,8 +378,8 @@ namespace Lanrenex.Classes
         }
 
         /// <summary>
-        /// FileIn holds the text to write, not a path. Returns false only when the request or its
-        /// stream cannot be opened; an error while writing is logged and still returns true.
+        /// FileIn holds the text to write, not a path. Returns false when the request or its stream
+        /// cannot be opened or the text cannot be written.
         /// </summary>
         public override bool UploadFileText(object desc)
         {
@@ -402,6 +410,7 @@ namespace Lanrenex.Classes
                     Program.log.Write(exception.Message);
                     lastError = exception.Message;
                     Console.WriteLine(exception);
+                    return false;
                 }
                 finally
                 {
@@ -504,13 +513,12 @@ namespace Lanrenex.Classes
                 req.Method = WebRequestMethods.Http.Head;
                 req.Credentials = new NetworkCredential(Program.Account.Login, Program.Account.Password);
                 HttpWebResponse myResponse = (HttpWebResponse)req.GetResponse();
-                Int32 c_l;
-                // A missing or non-numeric header, or one above Int32.MaxValue (2147483647), fails
-                // to parse and leaves c_l at 0. So 0 can mean an empty file, an unknown size or an
-                // error.
-                bool resp = Int32.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
+                Int64 c_l;
+                // A missing or non-numeric header fails to parse and leaves c_l at 0. So 0 can mean
+                // an empty file, an unknown size or an error.
+                bool resp = Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
                 res = c_l;
-                int total_size = c_l / 1024;
+                Int64 total_size = c_l / 1024;
                 req.Abort();
                 myResponse.Close();
             }

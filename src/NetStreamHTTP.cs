@@ -23,10 +23,11 @@ namespace Lanrenex.Classes
         public override void Download(object desc)
         {
             DownloadDescriptor d = (DownloadDescriptor)desc;
+            HttpWebResponse loResponse = null;
 
             try
             {
-
+                CancleDownload(false);
                 HttpWebRequest loRequest = (HttpWebRequest)WebRequest.Create(Program.Account.GetRootHttp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
                 // Lets the connection be reused by the next HTTP request to the same host, which
@@ -39,7 +40,7 @@ namespace Lanrenex.Classes
                 
                 // GetResponse throws WebException for error statuses such as 404, so a missing
                 // remote file fails here, before any local file is created.
-                HttpWebResponse loResponse = (HttpWebResponse)loRequest.GetResponse();
+                loResponse = (HttpWebResponse)loRequest.GetResponse();
                 Stream loFTPStream = loResponse.GetResponseStream();
                 string local_path = Program.Account.GetRootLocal() + "\\" + d.FileOut;
                 FileInfo dir_info = new FileInfo(local_path);
@@ -48,7 +49,6 @@ namespace Lanrenex.Classes
                     dir_info.Directory.Create();
                 }
                 BinaryWriter fs = new BinaryWriter(new StreamWriter(local_path).BaseStream);
-                CancleDownload(false);
                 try
                 {
                     byte[] driveway = new byte[8192];
@@ -117,6 +117,12 @@ namespace Lanrenex.Classes
                 lastError = e.Message;
                 Console.WriteLine(d.FileIn);
                 Console.WriteLine(e);
+                // A failure to create the local file leaves the response open otherwise, and it
+                // holds the kept-alive connection.
+                if (loResponse != null)
+                {
+                    loResponse.Close();
+                }
                 if (d.Callback != null)
                 {
                     d.Callback(-1);
@@ -137,6 +143,7 @@ namespace Lanrenex.Classes
             //Отправляем запрос на ФТП
             try
             {
+                CancleDownload(false);
                 HttpWebRequest loRequest = (HttpWebRequest)WebRequest.Create(Program.Account.GetRootHttp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
                 loRequest.KeepAlive = true;
@@ -243,11 +250,11 @@ namespace Lanrenex.Classes
                 req.Method = WebRequestMethods.Http.Head;
                 req.Credentials = new NetworkCredential(Program.Account.Login, Program.Account.Password);
                 HttpWebResponse myResponse = (HttpWebResponse)req.GetResponse();
-                Int32 c_l;
-                bool resp = Int32.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
+                Int64 c_l;
+                bool resp = Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
 
                  res = c_l;
-                int total_size = c_l / 1024;
+                Int64 total_size = c_l / 1024;
                 req.Abort();
                 myResponse.Close();
             }

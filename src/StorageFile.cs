@@ -27,7 +27,7 @@ namespace Lanrenex.Classes
             if ((units == -1 && value < (Math.Pow(1024, 4))) || units == 3)
                 return Math.Round(value / Math.Pow(1024, 3), digits).ToString() + (postfix ? UILocalization.FindLocalValue("FileSizeGB") : "");
 
-            return Math.Round(value / Math.Pow(1024, 3), digits).ToString() + (postfix ? UILocalization.FindLocalValue("FileSizeTB") : "");
+            return Math.Round(value / Math.Pow(1024, 4), digits).ToString() + (postfix ? UILocalization.FindLocalValue("FileSizeTB") : "");
         }
 		
 	/// <summary>

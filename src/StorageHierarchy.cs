@@ -384,7 +384,9 @@ namespace Lanrenex.Classes {
             // A missing file is ignored and leaves the hierarchy unchanged.
             if (!file.Exists) return;
 
-            ParseScript(file.OpenText().ReadToEnd());
+            using (StreamReader reader = file.OpenText()) {
+                ParseScript(reader.ReadToEnd());
+            }
         }
 
         public void ParseDirectory(string path) {

@@ -77,11 +77,11 @@ namespace Lanrenex.Classes
                 //отбиваем значение
                 if (longTagName != null)
                 {
-                    if (line.Trim().Length == 0)
+                    if (line.Trim().Length == 0 || line.Length < 5)
                         continue;
 
                     // A value line is a three-letter language code, two separator characters, then
-                    // the text; a line shorter than five characters makes Substring throw.
+                    // the text; a line shorter than five characters holds no text and is skipped.
                     InsertValue(longTagName, line.Substring(5), line.Substring(0, 3).ToUpper());
                 }
             }

@@ -80,6 +80,19 @@ namespace Lanrenex.Tests
         }
 
         [Fact]
+        public void TextReadAfterACancelledDownloadIsWhole()
+        {
+            ServerFile("cancelled.bin", 200000);
+            string text = new string('x', 20000);
+            File.WriteAllText(Path.Combine(servers.Folder, "long.txt"), text);
+            foreach (NetStream stream in new NetStream[] { NetStream.CreateStream(), new NetStreamFTP() })
+            {
+                Assert.Equal(-2, Download(stream, "cancelled.bin", v => { if (v > 0) stream.CancleDownload(true); }).Last());
+                Assert.Equal(text, stream.ReadFileText("long.txt"));
+            }
+        }
+
+        [Fact]
         public void MissingRemoteFileReportsMinusOne()
         {
             NetStream stream = NetStream.CreateStream();
