@@ -40,8 +40,8 @@ namespace Lanrenex.Classes
         {
             get
             {
-                // Min, Max and Value share one mutex. The Min and Max setters also repaint while
-                // they hold it.
+                // Min, Max and Value share one mutex. The Min and Max setters also repaint, after
+                // they release it.
                 PropertyProtection.WaitOne();
                 int r = _Min;
                 PropertyProtection.ReleaseMutex();
@@ -51,8 +51,8 @@ namespace Lanrenex.Classes
             {
                 PropertyProtection.WaitOne();
                 _Min = value;
-                this.RefreshAsync();
                 PropertyProtection.ReleaseMutex();
+                this.RefreshAsync();
             }
         }
 
@@ -69,8 +69,8 @@ namespace Lanrenex.Classes
             {
                 PropertyProtection.WaitOne();
                 _Max = value;
-                this.RefreshAsync();
                 PropertyProtection.ReleaseMutex();
+                this.RefreshAsync();
             }
         }
 
@@ -156,6 +156,8 @@ namespace Lanrenex.Classes
             double procent = (double)(_Value - _Min) / (double)(_Max - _Min);
             int prog = MathBounds(0, (int)((double)s * procent), s);
             g.DrawLine(progressPen, xline, yline, xline + prog, yline);
+            linePen.Dispose();
+            progressPen.Dispose();
         }
 
         private void MoveForm(Control caller)
@@ -208,6 +210,8 @@ namespace Lanrenex.Classes
             {
                 components.Dispose();
             }
+            if (disposing)
+                PropertyProtection.Dispose();
             base.Dispose(disposing);
         }
     }
