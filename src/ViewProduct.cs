@@ -292,6 +292,7 @@ namespace Lanrenex.Classes
                 return new string[0];
             List<string> values = new List<string>();
             string[] subkeys = classes.GetSubKeyNames();
+            classes.Dispose();
             foreach (string key in subkeys)
             {
                 if(key.ToUpper().StartsWith("VISUALSTUDIO.DTE."))
@@ -307,7 +308,9 @@ namespace Lanrenex.Classes
             RegistryKey clsid = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Classes\CLSID\" + CLSID + @"\LocalServer32");
             if(clsid != null)
             {
-                return (string)clsid.GetValue("");
+                string file = (string)clsid.GetValue("");
+                clsid.Dispose();
+                return file;
             }
             return null;
         }
@@ -340,6 +343,7 @@ namespace Lanrenex.Classes
                         VisualStudioInfo info = new VisualStudioInfo();
                         info.DTE = DTE;
                         info.CLSID = (string)classes.GetValue("");
+                        classes.Dispose();
                         if (info.CLSID != null)
                         {
                             info.FullName = GetInstalledVisualStudioFile(info.CLSID);
@@ -495,9 +499,9 @@ namespace Lanrenex.Classes
                                     file_source += "\\";
                             }
                             ICollection<ZipEntry> selectedEntries = file_filter_size == 1 ? zip.SelectEntries(file_source + file_filter) : zip.SelectEntries(file_filter, file_source);
-                            DirectoryInfo sourceDirectory = new DirectoryInfo(file_source);
-                            if (!sourceDirectory.Exists)
-                                sourceDirectory.Create();
+                            DirectoryInfo destDirectory = new DirectoryInfo(file_dest);
+                            if (!destDirectory.Exists)
+                                destDirectory.Create();
                             foreach (ZipEntry entry in selectedEntries)
                             {
                                 string path = file_dest + @"\" + entry.FileName.Remove(0, file_source.Length);

@@ -79,13 +79,15 @@ namespace Lanrenex.Tests
             {
                 string keep = Path.Combine(folder.System, "keep");
                 string over = Path.Combine(folder.System, "over");
+                string top = Path.Combine(folder.System, "top");
                 Directory.CreateDirectory(keep);
                 Directory.CreateDirectory(over);
                 File.WriteAllText(Path.Combine(keep, "one.txt"), "old");
                 File.WriteAllText(Path.Combine(over, "one.txt"), "old");
                 // Zip patterns use backslashes, as DotNetZip compares them to names with '\'. Mode 0
                 // keeps keep/one.txt; mode 1 with filter_size 1 ("data\*.txt") also selects the
-                // entry that leaves the target folder, which must be skipped.
+                // entry that leaves the target folder, which must be skipped. An empty source is the
+                // zip's root.
                 string script = string.Join("\n",
                     "Message\tstart",
                     "GetWord\tProductTestsTitle",
@@ -93,13 +95,14 @@ namespace Lanrenex.Tests
                     "ExtractFile\tdata\\one.txt\t" + folder.System + "/single/one.txt",
                     "ExtractFiles\t0\tdata\t*.txt\t" + keep + "\t0",
                     "ExtractFiles\t1\tdata\t*.txt\t" + over + "\t1",
+                    "ExtractFiles\t0\t\t*.txt\t" + top + "\t0",
                     "ReadResource\tdata\\two.txt",
                     "Message",
                     "UpdateStatus\t3\t4",
                     "CheckAdmin",
                     "Message");
                 Zip(Product(folder), script, "TAG: ProductTestsTitle\nENG: Product T\n",
-                    "data/one.txt", "one", "data/two.txt", "two", "data/../../escape.txt", "escape");
+                    "data/one.txt", "one", "data/two.txt", "two", "data/../../escape.txt", "escape", "top.txt", "top");
                 ViewProduct view = Tile(form, StorageType.Equal);
 
                 Execute(view);
@@ -110,7 +113,9 @@ namespace Lanrenex.Tests
                 Assert.Equal("two", File.ReadAllText(Path.Combine(keep, "two.txt")));
                 Assert.Equal("one", File.ReadAllText(Path.Combine(over, "one.txt")));
                 Assert.Equal("two", File.ReadAllText(Path.Combine(over, "two.txt")));
+                Assert.Equal("top", File.ReadAllText(Path.Combine(top, "top.txt")));
                 Assert.Empty(Directory.GetFiles(folder.Root, "escape.txt", SearchOption.AllDirectories));
+                Assert.Empty(Directory.GetDirectories(folder.System, "data*"));
                 ViewDownload status = Private.Field<ViewDownload>(view, "viewDownload1");
                 Assert.Equal(3, status.Value);
                 Assert.Equal(4, status.Max);
@@ -237,6 +242,35 @@ namespace Lanrenex.Tests
 
                 Assert.Equal(expected, File.ReadAllBytes(Product(folder)));
                 Assert.Equal(StorageType.Equal, view.Storage);
+            }
+        }
+
+        [Fact]
+        public void ReadingTheBarWhileADownloadSetsItsMaxDoesNotHang()
+        {
+            using (Form form = new Form())
+            {
+                ViewDownload bar = new ViewDownload();
+                form.Controls.Add(bar);
+                form.Show();
+                // The download thread's repaint waits for this thread; were the lock still held
+                // then, reading Value would wait forever, so a watchdog interrupts it.
+                Thread ui = Thread.CurrentThread;
+                Thread download = new Thread(() => bar.Max = 5);
+                System.Threading.Timer watchdog = new System.Threading.Timer(state => ui.Interrupt(), null, 5000, Timeout.Infinite);
+                download.Start();
+                Thread.Sleep(500);
+                try
+                {
+                    Assert.Equal(0, bar.Value);
+                }
+                finally
+                {
+                    watchdog.Dispose();
+                    while (download.IsAlive)
+                        Application.DoEvents();
+                }
+                Assert.Equal(5, bar.Max);
             }
         }
 

@@ -36,9 +36,7 @@ namespace Lanrenex.Tests
         public void Dispose()
         {
             Directory.SetCurrentDirectory(oldDirectory);
-            // ExtractFiles leaves a folder whose name ends with a backslash, which Mono can't
-            // remove while MONO_IOMAP maps backslashes.
-            Process.Start("rm", "-rf \"" + Root + "\"").WaitForExit();
+            Directory.Delete(Root, true);
         }
     }
 
