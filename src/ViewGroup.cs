@@ -16,6 +16,7 @@ namespace Lanrenex.Classes
         public ViewGroup(StorageGroup group)
         {
             InitializeComponent();
+            components.Add(toolTip);
             storageGroup = group;
 
             toolTip.UseAnimation = true;
@@ -138,6 +139,7 @@ namespace Lanrenex.Classes
             parent.Files.Remove(p);
             this.Parent.Refresh();
             this.Parent.Controls.Remove(this);
+            this.Dispose();
         }
 
         private void signInToolStripMenuItem_Click(object sender, EventArgs e)
@@ -165,7 +167,7 @@ namespace Lanrenex.Classes
         }
         private void topBar_MouseDown(object sender, MouseEventArgs e)
         {
-            if (sender is Control)
+            if (sender is Control && e.Button == MouseButtons.Left)
             {
                 Control c = (Control)sender;
                 this.MoveForm(c);
