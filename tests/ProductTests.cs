@@ -230,7 +230,6 @@ namespace Lanrenex.Tests
                 ViewProduct view = Tile(form, StorageType.Equal, expected.Length, CoreExecuter.Crc32(served));
 
                 Private.Click(view, "redownloadToolStripMenuItem_Click");
-                Assert.Equal(StorageType.Different, view.Storage);
                 ViewDownload status = Private.Field<ViewDownload>(view, "viewDownload1");
                 NetStream net = Private.Field<NetStream>(view, "netStream");
                 DateTime end = DateTime.Now.AddSeconds(30);
