@@ -327,6 +327,7 @@ namespace Lanrenex.Classes
                         graph.DrawImage(StorageBook.GradientImage(fadeBorder, FadeColor, FadeColor), new Point(0, -1));
                         this.Region = new Region(rectSurface);
                         graph.DrawRectangle(penSurface, rectSurface);
+                        this.Parent.BackColorChanged -= new EventHandler(Container_BackColorChanged);
                         this.Parent.BackColorChanged += new EventHandler(Container_BackColorChanged);
                         if (BorderSize >= 1)
                             graph.FillRectangle(backColor2Brush, rectSurface);

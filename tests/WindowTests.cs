@@ -142,5 +142,26 @@ namespace Lanrenex.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SquareTileRepaintsOnceWhenItsParentsColourChanges()
+        {
+            using (Form form = new Form())
+            using (Bitmap bitmap = new Bitmap(100, 40))
+            {
+                RoundShapeInteractive tile = new RoundShapeInteractive();
+                tile.BorderRound = 0;
+                form.Controls.Add(tile);
+                form.Show();
+                for (int i = 0; i < 3; i++)
+                    tile.DrawToBitmap(bitmap, tile.ClientRectangle);
+                int invalidated = 0;
+                tile.Invalidated += delegate { invalidated++; };
+
+                form.BackColor = Color.Red;
+
+                Assert.Equal(1, invalidated);
+            }
+        }
     }
 }
