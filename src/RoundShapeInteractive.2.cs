@@ -122,7 +122,7 @@ namespace Lanrenex.Classes
                     d = Program.LightTheme ? Color.Gainsboro : this.BackColor;
                 if (setBorder)
                 {
-                    SetColor(StorageBook.FadeColor(FadeColor, hover ? c : d));
+                    SetColor(FadeColor = StorageBook.FadeColor(FadeColor, hover ? c : d));
                     if (FadeColor.Equals(hover ? c : d))
                     {
                         FadeColor = Color.FromArgb(0, ButtonBorderColor.R, ButtonBorderColor.G, ButtonBorderColor.B);
@@ -141,7 +141,7 @@ namespace Lanrenex.Classes
                    d = Program.LightTheme ? Color.Gainsboro : this.BackColor;
                 if (setBorder)
                 {
-                    SetColor(StorageBook.FadeColor(FadeColor, hover ? c : d));
+                    SetColor(FadeColor = StorageBook.FadeColor(FadeColor, hover ? c : d));
                     if (FadeColor.Equals(hover ? c : d))
                     {
                         FadeColor = Color.FromArgb(0, ButtonBorderColor.R, ButtonBorderColor.G, ButtonBorderColor.B);
@@ -316,15 +316,16 @@ namespace Lanrenex.Classes
                             else if (System.Math.Abs(this.AngleExtended - 1.0) > 0.1)
                             {
                                 float angle = -(hover ? -AngleExtended : -AngleExtendedReverse);
-                                graph.DrawLine(new Pen(ButtonBorderColor, 1 * AngleExtended), new Point(this.Width - 1, (int)(1 * angle)), new Point(this.Width - 1, this.Height - (int)(2 * angle)));
-                                graph.DrawLine(new Pen(ButtonBorderColor, 1 * AngleExtended), new Point(0, (int)(1 * angle)), new Point(0, this.Height - (int)(2 * angle)));
+                                using (Pen penAngle = new Pen(ButtonBorderColor, 1 * AngleExtended))
+                                {
+                                    graph.DrawLine(penAngle, new Point(this.Width - 1, (int)(1 * angle)), new Point(this.Width - 1, this.Height - (int)(2 * angle)));
+                                    graph.DrawLine(penAngle, new Point(0, (int)(1 * angle)), new Point(0, this.Height - (int)(2 * angle)));
+                                }
                             }
                         }
                     }
                     else
                     {
-                        Rectangle fadeBorder = new Rectangle(FadeBorder.X - 1, 0, FadeBorder.Width, this.Height / 2);
-                        graph.DrawImage(StorageBook.GradientImage(fadeBorder, FadeColor, FadeColor), new Point(0, -1));
                         this.Region = new Region(rectSurface);
                         graph.DrawRectangle(penSurface, rectSurface);
                         this.Parent.BackColorChanged -= new EventHandler(Container_BackColorChanged);
@@ -332,13 +333,23 @@ namespace Lanrenex.Classes
                         if (BorderSize >= 1)
                             graph.FillRectangle(backColor2Brush, rectSurface);
                         graph.DrawRectangle(penBorder, rectBorder);
+                        if (FadeTimer.Enabled)
+                        {
+                            Rectangle fadeBorder = new Rectangle(FadeBorder.X - 1, 0, FadeBorder.Width, this.Height / 2);
+                            graph.DrawImage(StorageBook.GradientImage(fadeBorder, FadeColor, FadeColor), new Point(0, -1));
+                        }
                         if (System.Math.Abs(this.AngleExtended - 1.0) > 0.1)
                         {
                             float angle = -(hover? -AngleExtended : -AngleExtendedReverse);
-                            graph.DrawLine(new Pen(ButtonBorderColor, 1 * AngleExtended), new Point(this.Width-1, (int)(1 * angle)), new Point(this.Width-1, this.Height - (int)(2*angle)));
-                            graph.DrawLine(new Pen(ButtonBorderColor, 1 * AngleExtended), new Point(0, (int)(1 * angle)), new Point(0, this.Height - (int)(2 * angle)));
+                            using (Pen penAngle = new Pen(ButtonBorderColor, 1 * AngleExtended))
+                            {
+                                graph.DrawLine(penAngle, new Point(this.Width-1, (int)(1 * angle)), new Point(this.Width-1, this.Height - (int)(2*angle)));
+                                graph.DrawLine(penAngle, new Point(0, (int)(1 * angle)), new Point(0, this.Height - (int)(2 * angle)));
+                            }
                         }
                     }
+                    backColor2Brush.Dispose();
+                    bigArrow.Dispose();
                 }
             }
         }
