@@ -78,28 +78,31 @@ namespace Lanrenex.Classes
                 }
                 // angle sets the gradient direction in degrees, and UpdateBorderAngle changes it.
                 using (Brush brush = new LinearGradientBrush(ClientRectangle, c1, c2, angle))
+                using (GraphicsPath path = Path)
                 {
-                    e.Graphics.FillPath(brush, Path);
+                    e.Graphics.FillPath(brush, path);
                 }
             }
             else
             {
                 using (Pen pen = new Pen(ButtonBorderColor, 1f))
+                using (GraphicsPath path = Path)
                 {
-                    e.Graphics.DrawPath(pen, Path);
+                    e.Graphics.DrawPath(pen, path);
                 }
             }
 
             // The start and end colours are the same, so this is a solid BackColor fill. It is
             // drawn after the outline or gradient, so only the ring outside PathIn stays visible.
             using (LinearGradientBrush brush2 = new LinearGradientBrush(ClientRectangle, this.BackColor, this.BackColor, LinearGradientMode.Vertical))
+            using (GraphicsPath pathIn = PathIn)
             {
-                e.Graphics.FillPath(brush2, PathIn);
+                e.Graphics.FillPath(brush2, pathIn);
             }
 
             using (SolidBrush brush3 = new SolidBrush(this.ForeColor))
+            using (StringFormat format = new StringFormat())
             {
-                StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
                 Rectangle clientRectangle = ClientRectangle;
