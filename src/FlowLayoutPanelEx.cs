@@ -19,6 +19,13 @@ namespace Lanrenex.Classes
             scrollTimer.Interval = 40 / 40;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                scrollTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
         int Lim(int min, int value, int max)
         {
             if (value < min) return min;
@@ -57,7 +64,7 @@ namespace Lanrenex.Classes
                     Console.WriteLine("**** Fix position!");
                     return false;
                 }
-            return false;
+            return true;
         }
 
         protected override void AdjustFormScrollbars(bool displayScrollbars)
@@ -87,6 +94,11 @@ namespace Lanrenex.Classes
         protected override void OnScroll(ScrollEventArgs se)
         {
             Console.WriteLine("OnScroll");
+            base.OnScroll(se);
+            // Mono's scroll bars raise their events without an orientation, so an event counts as
+            // vertical unless the panel shows a horizontal bar.
+            if (se.ScrollOrientation == ScrollOrientation.VerticalScroll || !HorizontalScroll.Visible)
+                scroll = se.NewValue;
         }
 
         public void SetExternalScrollBar(RoundScrollBarH bar)
