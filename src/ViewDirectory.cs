@@ -342,7 +342,10 @@ namespace Lanrenex.Classes
                 Parent.Refresh();
             }
 
-            StorageDirectory node = (StorageDirectory)storageDirectory.ParentStream;
+            // The back tile's folder has no parent, so only the tile moves.
+            StorageDirectory node = storageDirectory.ParentStream as StorageDirectory;
+            if (node == null)
+                return;
             index = node.Files.IndexOf(storageDirectory);
             if (index < node.Files.Count - 1)
             {
@@ -388,7 +391,7 @@ namespace Lanrenex.Classes
             // ObjectName follows the RUS name as it stands after editing.
             storageDirectory.ObjectName = storageDirectory.GetName("RUS");
             this.Description.Text = storageDirectory.GetDescription(UILocalization.CurrentLanguage);
-            this.Description.Name = storageDirectory.GetName(UILocalization.CurrentLanguage);
+            this.Name = storageDirectory.GetName(UILocalization.CurrentLanguage);
         }
 
         /// <summary>
@@ -397,8 +400,10 @@ namespace Lanrenex.Classes
         /// </summary>
         private void deleteItem_Click(object sender, EventArgs e)
         {
-            StorageDirectory node = (StorageDirectory)storageDirectory.ParentStream;
-            node.Files.Remove(storageDirectory);
+            // The back tile's folder has no parent, so only the tile goes.
+            StorageDirectory node = storageDirectory.ParentStream as StorageDirectory;
+            if (node != null)
+                node.Files.Remove(storageDirectory);
             Parent.Refresh();
             Parent.Controls.Remove(this);
         }

@@ -189,6 +189,25 @@ namespace Lanrenex.Tests
         }
 
         [Fact]
+        public void BackTileMovesDownAndIsDeletedOnScreenOnly()
+        {
+            ViewStorage docs;
+            using (Open(Parse(Catalogue), out docs))
+            {
+                ViewDirectory sub = (ViewDirectory)Tile(docs, "Sub");
+                Private.Click(sub, "ViewDirectory_Click");
+                string[] files = Describe(sub.storageDirectory);
+                Control back = Tile(sub.viewStorage, "..");
+
+                Private.Click(back, "moveDown_Click");
+                Assert.Equal(new[] { "Beta product", ".." }, sub.viewStorage.Items.Controls.Cast<Control>().Select(c => c.Name));
+                Private.Click(back, "deleteItem_Click");
+                Assert.Equal(new[] { "Beta product" }, sub.viewStorage.Items.Controls.Cast<Control>().Select(c => c.Name));
+                Assert.Equal(files, Describe(sub.storageDirectory));
+            }
+        }
+
+        [Fact]
         public void FolderTileCreatesAndDeletesItsServerFolderOnlyWhenSignedIn()
         {
             using (ProgramFolder folder = new ProgramFolder())

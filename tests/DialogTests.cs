@@ -141,6 +141,31 @@ namespace Lanrenex.Tests
         }
 
         [Fact]
+        public void FolderEditTagsOpensWithTheNameLastSaved()
+        {
+            StorageDirectory folder = new StorageDirectory();
+            folder.SetName("Docs", "ENG");
+            ViewDirectory tile = new ViewDirectory(folder);
+            tile.Name = "Docs";
+            string opened = "";
+            using (Host(tile))
+            {
+                Dialogs.Answer(form =>
+                {
+                    UITagEditor editor = (UITagEditor)form;
+                    opened += editor.Names[1].Text + ";";
+                    editor.Names[1].Text = "Papers";
+                    Press(form, "ok");
+                }, () =>
+                {
+                    Private.Click(tile, "editTags_Click");
+                    Private.Click(tile, "editTags_Click");
+                });
+            }
+            Assert.Equal("Docs;Papers;", opened);
+        }
+
+        [Fact]
         public void SelectorReturnsTheButtonPressed()
         {
             ViewProduct product = NewProduct();
