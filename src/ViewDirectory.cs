@@ -371,6 +371,7 @@ namespace Lanrenex.Classes
 
                 Program.Account.User = true;
             }
+            form.Dispose();
         }
 
         /// <summary>
@@ -387,6 +388,7 @@ namespace Lanrenex.Classes
             UITagEditor form = new UITagEditor(storageDirectory);
 
             form.ShowDialog(this);
+            form.Dispose();
 
             // ObjectName follows the RUS name as it stands after editing.
             storageDirectory.ObjectName = storageDirectory.GetName("RUS");
@@ -406,6 +408,8 @@ namespace Lanrenex.Classes
                 node.Files.Remove(storageDirectory);
             Parent.Refresh();
             Parent.Controls.Remove(this);
+            // Disposing stops the tile's timers, which would go on polling the deleted folder.
+            Dispose();
         }
 
         /// <summary>

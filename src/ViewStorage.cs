@@ -132,9 +132,11 @@ namespace Lanrenex.Classes
             System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(storageDirectory.GetPath());
             dialog.InitialDirectory = info.FullName;
             DialogResult result = dialog.ShowDialog();
+            string fileName = dialog.FileName;
+            dialog.Dispose();
             if (result != System.Windows.Forms.DialogResult.OK)
                 return;
-            System.IO.FileInfo f = new System.IO.FileInfo(dialog.FileName);
+            System.IO.FileInfo f = new System.IO.FileInfo(fileName);
             StorageFile file = new StorageFile();
             file.ObjectName = f.Name;
             file.Level = storageDirectory.Level + 1;
@@ -204,6 +206,7 @@ namespace Lanrenex.Classes
                 // Only the credentials and the User flag are set here. Admin mode is not changed.
                 Program.Account.User = true;
             }
+            acc.Dispose();
         }
         private void applyChangesToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -181,6 +181,7 @@ namespace Lanrenex.Classes
                 Program.Account.Password = dlg.Pas.Text;
                 Program.Account.User = true;
             }
+            dlg.Dispose();
         }
 
         private void editTagsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -189,9 +190,10 @@ namespace Lanrenex.Classes
             UITagEditor dlg = new UITagEditor(storageWebLink);
 
             dlg.ShowDialog(this);
+            dlg.Dispose();
 
             // update description
-            Description.Text = storageWebLink.GetName(UILocalization.CurrentLanguage);
+            TextDescription = storageWebLink.GetName(UILocalization.CurrentLanguage);
         }
 
         private void UpdateContentOrder()
