@@ -342,7 +342,10 @@ namespace Lanrenex.Classes
                 Parent.Refresh();
             }
 
-            StorageDirectory node = (StorageDirectory)storageDirectory.ParentStream;
+            // The back tile's folder has no parent, so only the tile moves.
+            StorageDirectory node = storageDirectory.ParentStream as StorageDirectory;
+            if (node == null)
+                return;
             index = node.Files.IndexOf(storageDirectory);
             if (index < node.Files.Count - 1)
             {
@@ -368,6 +371,7 @@ namespace Lanrenex.Classes
 
                 Program.Account.User = true;
             }
+            form.Dispose();
         }
 
         /// <summary>
@@ -384,11 +388,12 @@ namespace Lanrenex.Classes
             UITagEditor form = new UITagEditor(storageDirectory);
 
             form.ShowDialog(this);
+            form.Dispose();
 
             // ObjectName follows the RUS name as it stands after editing.
             storageDirectory.ObjectName = storageDirectory.GetName("RUS");
             this.Description.Text = storageDirectory.GetDescription(UILocalization.CurrentLanguage);
-            this.Description.Name = storageDirectory.GetName(UILocalization.CurrentLanguage);
+            this.Name = storageDirectory.GetName(UILocalization.CurrentLanguage);
         }
 
         /// <summary>
@@ -397,10 +402,14 @@ namespace Lanrenex.Classes
         /// </summary>
         private void deleteItem_Click(object sender, EventArgs e)
         {
-            StorageDirectory node = (StorageDirectory)storageDirectory.ParentStream;
-            node.Files.Remove(storageDirectory);
+            // The back tile's folder has no parent, so only the tile goes.
+            StorageDirectory node = storageDirectory.ParentStream as StorageDirectory;
+            if (node != null)
+                node.Files.Remove(storageDirectory);
             Parent.Refresh();
             Parent.Controls.Remove(this);
+            // Disposing stops the tile's timers, which would go on polling the deleted folder.
+            Dispose();
         }
 
         /// <summary>
