@@ -378,8 +378,9 @@ namespace Lanrenex.Classes
                 return;
             }
 
-            this.Height = Math.Max(CalculateBestHeight(), 10);
             singleStep = true;
+            this.Height = Math.Max(CalculateBestHeight(), 10);
+            singleStep = false;
         }
         bool singleStep = false;
 
