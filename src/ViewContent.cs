@@ -91,7 +91,7 @@ namespace Lanrenex.Classes
         ///<summary>Открыть контент, который является видео.</summary>
         private void OpenContentVideo()
         {
-            browser.Size = new Size(50, 50);
+            browser.Size = new Size(Width, Height - 20);
 
             var regex = @"http(?:s?)://(?:www\.)?youtu(?:be\.com/watch\?v=|\.be/)([\w\-]+)(&(amp;)?[\w\?=]*)?";
             
