@@ -181,7 +181,8 @@ namespace Lanrenex.Classes
 
 		private void Activate()
 		{
-			if (!aliveTimer.Enabled)
+			// A notice whose time is up is leaving, so the next tick shows the new one.
+			if (!aliveTimer.Enabled || (TopNotice != null && TopNotice.AliveTime_Left == 0))
 			{
 				aliveTimer.Interval = 5;
 				aliveTimer.Enabled = true;
