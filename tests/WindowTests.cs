@@ -139,7 +139,45 @@ namespace Lanrenex.Tests
                     ViewContent video = Tile<ViewContent>(docs.viewStorage.Items.Controls, "Video");
                     Assert.True(Private.Field<Label>(video, "openInBrowser").Visible);
                     Assert.False(Private.Field<PictureBox>(video, "pictureBoxTitle").Visible);
+                    Assert.Equal(new Rectangle(0, 20, video.Width, video.Height - 20), Private.Field<WebBrowser>(video, "browser").Bounds);
                 }
+            }
+        }
+        [Fact]
+        public void NoticeCardFitsItsTextAfterEachWidthChange()
+        {
+            StorageNotice notice = new StorageNotice();
+            notice.SetName("Notice", "ENG");
+            using (Form form = new Form())
+            {
+                ViewNotice card = new ViewNotice(notice);
+                card.NoticeText = string.Join(" ", Enumerable.Repeat("word", 80));
+                form.Controls.Add(card);
+                form.Show();
+
+                card.Width = 200;
+                int narrow = card.Height;
+                card.Width = 600;
+                Assert.True(card.Height < narrow);
+                card.Width = 200;
+                Assert.Equal(narrow, card.Height);
+            }
+        }
+
+        [Fact]
+        public void NoticeBarShowsANewNoticeAtOnceWhileTheLastOneSlidesOut()
+        {
+            using (ViewNoticeBar bar = new ViewNoticeBar())
+            {
+                bar.Print("first");
+                while (Private.Field<ViewNoticeBarNotice>(bar, "TopNotice") == null || Private.Field<ViewNoticeBarNotice>(bar, "TopNotice").Position > -30)
+                    Private.Click(bar, "aliveTimer_Tick");
+
+                bar.Print("second");
+                DateTime end = DateTime.Now.AddSeconds(1);
+                while (DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal("second", Private.Field<ViewNoticeBarNotice>(bar, "TopNotice").Text);
             }
         }
     }
