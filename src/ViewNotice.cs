@@ -20,13 +20,10 @@ namespace Lanrenex.Classes
         public string NoticeText
         {
             get { return NoticeText_; }
-            // UpdateSize runs before the new text is stored, so the height it measures comes from
-            // the previous text. Callers that need the new height call UpdateSize again, as
-            // editTags_Click does.
             set
             {
-                UpdateSize();
                 NoticeText_ = value;
+                UpdateSize();
             }
         }
         StorageNotice storageNotice;
