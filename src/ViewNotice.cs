@@ -115,6 +115,8 @@ namespace Lanrenex.Classes
                 {
                     g.DrawString(msg, this.Font, drawBrushSingle, pw, h * line + 23);
                 }
+                if (drawBrushSingle != drawBrush)
+                    drawBrushSingle.Dispose();
 
                 SizeF thisSizeFull = g.MeasureString(words[pos + i], this.Font);
                 pw += thisSizeFull.Width + space;
@@ -122,6 +124,7 @@ namespace Lanrenex.Classes
             // Rows are drawn in order, so after a paint this holds the bottom of the last row plus
             // 15 px padding.
             BestHeight = h * line + h + 15 + 23;
+            drawBrush.Dispose();
         }
 
         public float BestHeight;
@@ -196,6 +199,7 @@ namespace Lanrenex.Classes
                                 int height = (int)(h * line + 23 + h / 2);
                                 Rectangle drawRectangle = new Rectangle(width, height, 3, 3);
                                 g.DrawRectangle(Pens.DeepPink, drawRectangle);
+                                drawBrushCurrent.Dispose();
                             }
                 Color curColor = ccolor;
                 if (!haveComment)
@@ -218,11 +222,13 @@ namespace Lanrenex.Classes
 
                 SolidBrush drawBrush = new SolidBrush(curColor);
                 g.DrawString(msg == "*" ? " " : msg, font, drawBrush, pw, h * line + 23);
+                drawBrush.Dispose();
 
                 SizeF thisSizeFull = g.MeasureString(words[pos + i], font);
                 pw += thisSizeFull.Width * fontSizeMult + space;
             }
             BestHeight = h * line + h + 15 + 23;
+            font.Dispose();
         }
 
         /// <summary>
@@ -276,6 +282,7 @@ namespace Lanrenex.Classes
                 if (currentValue > w) break;
                 result++;
             }
+            font.Dispose();
 
             if (result > 0)
             {
@@ -320,6 +327,8 @@ namespace Lanrenex.Classes
                 }
                 SolidBrush drawBrush = new SolidBrush(drawColor);
                 g.DrawString(getname, meFont, drawBrush, 0, 0);
+                meFont.Dispose();
+                drawBrush.Dispose();
             }
 
             foreach (string st in lines)
@@ -349,6 +358,8 @@ namespace Lanrenex.Classes
             thenBorderPen.Width = thick;
 
             g.DrawLine(thenBorderPen, px, py, px + w, py);
+            borderPen.Dispose();
+            thenBorderPen.Dispose();
         }
 
         public int CalculateBestHeight()
