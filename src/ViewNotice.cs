@@ -438,12 +438,14 @@ namespace Lanrenex.Classes
                 Program.Account.Password = dialog.Pas.Text;
                 Program.Account.User = true;
             }
+            dialog.Dispose();
         }
 
         private void editTags_Click(object sender, EventArgs e)
         {
             UITagEditor dialog = new UITagEditor(storageNotice);
             dialog.ShowDialog(this);
+            dialog.Dispose();
             NoticeText = storageNotice.GetDescription(UILocalization.CurrentLanguage);
             UpdateSize();
         }
