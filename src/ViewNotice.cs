@@ -458,6 +458,7 @@ namespace Lanrenex.Classes
             // once the control is removed from it.
             this.Parent.Refresh();
             this.Parent.Controls.Remove(this);
+            this.Dispose();
         }
 
         void UpdateContentOrder()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Ionic.Zip;
 using Lanrenex.Classes;
@@ -185,6 +186,28 @@ namespace Lanrenex.Tests
                     Assert.False(File.Exists(served));
                     Assert.DoesNotContain("a.zip", File.ReadAllText(Path.Combine(servers.Folder, "Root", "Root.cs")));
                 }
+            }
+        }
+
+        [Fact]
+        public void DeleteItemTakesTheNoticeOutAndTheWindowGoesOn()
+        {
+            StorageHierarchy hierarchy = Parse(Catalogue);
+            ViewStorage docs;
+            Exception thrown = null;
+            ThreadExceptionEventHandler caught = (sender, e) => thrown = e.Exception;
+            Application.ThreadException += caught;
+            using (Open(hierarchy, out docs))
+            {
+                Control notice = Tile(docs, "Notice");
+                Application.DoEvents();
+                Private.Click(notice, "deleteItem_Click");
+                Application.DoEvents();
+                Application.ThreadException -= caught;
+
+                Assert.Null(thrown);
+                Assert.DoesNotContain(notice, docs.Items.Controls.Cast<Control>());
+                Assert.DoesNotContain("Note", ((StorageDirectory)hierarchy.Root.Files.Single()).Files.Select(f => f.ObjectName));
             }
         }
 
