@@ -138,6 +138,7 @@ namespace Lanrenex.Classes
             string[] link = linkProcessed.Split('#'); // optional height
 
             pictureBoxTitle.ImageLocation = link[0];
+            timerInital.Enabled = true;
             
             if(link.Length > 1)
             {
