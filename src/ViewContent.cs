@@ -279,12 +279,14 @@ namespace Lanrenex.Classes
                 Program.Account.Password = dialog.Pas.Text;
                 Program.Account.User = true;
             }
+            dialog.Dispose();
         }
 
         private void editTagsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             UITagEditor editor = new UITagEditor(storageContent);
             editor.ShowDialog(this);
+            editor.Dispose();
 
             // The editor may change descriptions, so the URL is re-read for the current language
             // before redisplaying.
@@ -329,6 +331,7 @@ namespace Lanrenex.Classes
 
             Parent.Refresh();
             Parent.Controls.Remove(this);
+            Dispose();
         }
 
         private void updateContentOrderToolStripMenuItem_Click(object sender, EventArgs e)
