@@ -91,7 +91,7 @@ namespace Lanrenex.Classes
         ///<summary>Открыть контент, который является видео.</summary>
         private void OpenContentVideo()
         {
-            browser.Size = new Size(50, 50);
+            browser.Size = new Size(Width, Height - 20);
 
             var regex = @"http(?:s?)://(?:www\.)?youtu(?:be\.com/watch\?v=|\.be/)([\w\-]+)(&(amp;)?[\w\?=]*)?";
             
@@ -138,6 +138,7 @@ namespace Lanrenex.Classes
             string[] link = linkProcessed.Split('#'); // optional height
 
             pictureBoxTitle.ImageLocation = link[0];
+            timerInital.Enabled = true;
             
             if(link.Length > 1)
             {
@@ -278,12 +279,14 @@ namespace Lanrenex.Classes
                 Program.Account.Password = dialog.Pas.Text;
                 Program.Account.User = true;
             }
+            dialog.Dispose();
         }
 
         private void editTagsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             UITagEditor editor = new UITagEditor(storageContent);
             editor.ShowDialog(this);
+            editor.Dispose();
 
             // The editor may change descriptions, so the URL is re-read for the current language
             // before redisplaying.
@@ -328,6 +331,7 @@ namespace Lanrenex.Classes
 
             Parent.Refresh();
             Parent.Controls.Remove(this);
+            Dispose();
         }
 
         private void updateContentOrderToolStripMenuItem_Click(object sender, EventArgs e)

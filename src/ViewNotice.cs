@@ -20,13 +20,10 @@ namespace Lanrenex.Classes
         public string NoticeText
         {
             get { return NoticeText_; }
-            // UpdateSize runs before the new text is stored, so the height it measures comes from
-            // the previous text. Callers that need the new height call UpdateSize again, as
-            // editTags_Click does.
             set
             {
-                UpdateSize();
                 NoticeText_ = value;
+                UpdateSize();
             }
         }
         StorageNotice storageNotice;
@@ -118,6 +115,8 @@ namespace Lanrenex.Classes
                 {
                     g.DrawString(msg, this.Font, drawBrushSingle, pw, h * line + 23);
                 }
+                if (drawBrushSingle != drawBrush)
+                    drawBrushSingle.Dispose();
 
                 SizeF thisSizeFull = g.MeasureString(words[pos + i], this.Font);
                 pw += thisSizeFull.Width + space;
@@ -125,6 +124,7 @@ namespace Lanrenex.Classes
             // Rows are drawn in order, so after a paint this holds the bottom of the last row plus
             // 15 px padding.
             BestHeight = h * line + h + 15 + 23;
+            drawBrush.Dispose();
         }
 
         public float BestHeight;
@@ -199,6 +199,7 @@ namespace Lanrenex.Classes
                                 int height = (int)(h * line + 23 + h / 2);
                                 Rectangle drawRectangle = new Rectangle(width, height, 3, 3);
                                 g.DrawRectangle(Pens.DeepPink, drawRectangle);
+                                drawBrushCurrent.Dispose();
                             }
                 Color curColor = ccolor;
                 if (!haveComment)
@@ -221,11 +222,13 @@ namespace Lanrenex.Classes
 
                 SolidBrush drawBrush = new SolidBrush(curColor);
                 g.DrawString(msg == "*" ? " " : msg, font, drawBrush, pw, h * line + 23);
+                drawBrush.Dispose();
 
                 SizeF thisSizeFull = g.MeasureString(words[pos + i], font);
                 pw += thisSizeFull.Width * fontSizeMult + space;
             }
             BestHeight = h * line + h + 15 + 23;
+            font.Dispose();
         }
 
         /// <summary>
@@ -279,6 +282,7 @@ namespace Lanrenex.Classes
                 if (currentValue > w) break;
                 result++;
             }
+            font.Dispose();
 
             if (result > 0)
             {
@@ -323,6 +327,8 @@ namespace Lanrenex.Classes
                 }
                 SolidBrush drawBrush = new SolidBrush(drawColor);
                 g.DrawString(getname, meFont, drawBrush, 0, 0);
+                meFont.Dispose();
+                drawBrush.Dispose();
             }
 
             foreach (string st in lines)
@@ -352,6 +358,8 @@ namespace Lanrenex.Classes
             thenBorderPen.Width = thick;
 
             g.DrawLine(thenBorderPen, px, py, px + w, py);
+            borderPen.Dispose();
+            thenBorderPen.Dispose();
         }
 
         public int CalculateBestHeight()
@@ -378,8 +386,9 @@ namespace Lanrenex.Classes
                 return;
             }
 
-            this.Height = Math.Max(CalculateBestHeight(), 10);
             singleStep = true;
+            this.Height = Math.Max(CalculateBestHeight(), 10);
+            singleStep = false;
         }
         bool singleStep = false;
 
@@ -429,12 +438,14 @@ namespace Lanrenex.Classes
                 Program.Account.Password = dialog.Pas.Text;
                 Program.Account.User = true;
             }
+            dialog.Dispose();
         }
 
         private void editTags_Click(object sender, EventArgs e)
         {
             UITagEditor dialog = new UITagEditor(storageNotice);
             dialog.ShowDialog(this);
+            dialog.Dispose();
             NoticeText = storageNotice.GetDescription(UILocalization.CurrentLanguage);
             UpdateSize();
         }
@@ -447,6 +458,7 @@ namespace Lanrenex.Classes
             // once the control is removed from it.
             this.Parent.Refresh();
             this.Parent.Controls.Remove(this);
+            this.Dispose();
         }
 
         void UpdateContentOrder()
