@@ -369,7 +369,7 @@ namespace Lanrenex.Classes
 
         private void ViewContent_MouseDown(object sender, MouseEventArgs e)
         {
-            if (sender is Control)
+            if (sender is Control && e.Button == MouseButtons.Left)
             {
                 Control control = (Control)sender;
                 MoveForm(control);
