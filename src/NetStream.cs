@@ -40,12 +40,12 @@ namespace Lanrenex.Classes
             return DownloadThread != null && DownloadThread.IsAlive;
         }
 
-        public void CancleDownload(bool cancel)
+        public void CancelDownload(bool cancel)
         {
             downloadCancel = cancel;
         }
 
-        public bool IsDownloadDancle()
+        public bool IsDownloadCancel()
         {
             return downloadCancel;
         }

@@ -35,7 +35,7 @@ namespace Lanrenex.Classes
             {
                 // This runs before the request is made, so a cancel made while it connects is
                 // kept. Cancellation is polled only inside the loop below, once per chunk.
-                CancleDownload(false);
+                CancelDownload(false);
 
                 FtpWebRequest loRequest = (FtpWebRequest)WebRequest.Create(Program.Account.GetRootFtp() + "/" + d.FileIn);
                 loRequest.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -54,10 +54,10 @@ namespace Lanrenex.Classes
                 // FileOut may contain subfolders, so the parent folder is created first. Opening
                 // the file in a missing folder would throw.
                 string local_path = Program.Account.GetRootLocal() + "\\" + d.FileOut;
-                FileInfo dir_info = new FileInfo(local_path);
-                if (!dir_info.Directory.Exists)
+                FileInfo file_info = new FileInfo(local_path);
+                if (!file_info.Directory.Exists)
                 {
-                    dir_info.Directory.Create();
+                    file_info.Directory.Create();
                 }
                 // Only the underlying FileStream is used, so bytes are written unchanged with no
                 // text encoding. An existing file at this path is overwritten.
@@ -65,27 +65,27 @@ namespace Lanrenex.Classes
 
                 try
                 {
-                    byte[] driveway = new byte[8192];
+                    byte[] buffer = new byte[8192];
                     int byte_read_all = 0;
                     int byte_read = 0;
                     // Each Read returns at most 8192 bytes and returns 0 at end of stream. Chunks
                     // of 8192, 8192 and 100 bytes report 8192, 16384 and 16484.
-                    while ((byte_read = loFTPStream.Read(driveway, 0, 8192)) > 0)
+                    while ((byte_read = loFTPStream.Read(buffer, 0, 8192)) > 0)
                     {
                         // This is checked after a chunk is read but before it is written, so that
                         // chunk never reaches the file.
-                        if (IsDownloadDancle())
+                        if (IsDownloadCancel())
                         {
                             loRequest.Abort();
                             fs.Close();
                             // Set to null so the finally block does not close the writer a second
                             // time.
                             fs = null;
-                            // dir_info is the downloaded file itself, not its folder. Deleting it
-                            // means a cancelled download leaves no partial file behind.
-                            if (dir_info.Exists)
+                            // Deleting the file means a cancelled download leaves no partial file
+                            // behind.
+                            if (file_info.Exists)
                             {
-                                dir_info.Delete();
+                                file_info.Delete();
                             }
                             if (d.Callback != null)
                             {
@@ -95,7 +95,7 @@ namespace Lanrenex.Classes
                         }
                         byte_read_all += byte_read;
                         // Write the data to the local file
-                        fs.Write(driveway, 0, byte_read);
+                        fs.Write(buffer, 0, byte_read);
                         if (d.Callback != null)
                         {
                             d.Callback(byte_read_all);
@@ -171,7 +171,7 @@ namespace Lanrenex.Classes
             try
             {
                 // A cancel left from an earlier transfer must not cut this read short.
-                CancleDownload(false);
+                CancelDownload(false);
 
                 FtpWebRequest loRequest = (FtpWebRequest)WebRequest.Create(Program.Account.GetRootFtp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
@@ -198,9 +198,9 @@ namespace Lanrenex.Classes
                     List<byte> result_list = new List<byte>();
                     while ((byte_read = loFTPStream.Read(output, 0, 8192)) > 0)
                     {
-                        if (IsDownloadDancle())
+                        if (IsDownloadCancel())
                         {
-                            CancleDownload(false);
+                            CancelDownload(false);
                             if (d.Callback != null)
                             {
                                 d.Callback(-1);
@@ -291,10 +291,10 @@ namespace Lanrenex.Classes
                 Stream loFTPStream = loRequest.GetRequestStream();
                 string local_path = Program.Account.GetRootLocal() + "\\" + d.FileIn;
 
-                FileInfo dir_info = new FileInfo(local_path);
+                FileInfo file_info = new FileInfo(local_path);
                 // Only the folder is checked. A missing file in an existing folder throws at the
                 // StreamReader and reaches the outer catch as -1.
-                if (!dir_info.Directory.Exists)
+                if (!file_info.Directory.Exists)
                 {
                     loRequest.Abort();
                     d.Callback(-1);
@@ -306,18 +306,18 @@ namespace Lanrenex.Classes
                 // decoding.
                 BinaryReader fs = new BinaryReader(new StreamReader(local_path).BaseStream);
 
-                CancleDownload(false);
+                CancelDownload(false);
 
                 try
                 {
-                    byte[] driveway = new byte[8192];
+                    byte[] buffer = new byte[8192];
                     int byte_read_all = 0;
                     int byte_read = 0;
-                    while ((byte_read = fs.Read(driveway, 0, 8192)) > 0)
+                    while ((byte_read = fs.Read(buffer, 0, 8192)) > 0)
                     {
                         // Checked after a chunk is read from disk but before it is sent, so that
                         // chunk is not uploaded.
-                        if (IsDownloadDancle())
+                        if (IsDownloadCancel())
                         {
                             loRequest.Abort();
                             fs.Close();
@@ -329,7 +329,7 @@ namespace Lanrenex.Classes
                             break;
                         }
                         byte_read_all += byte_read;
-                        loFTPStream.Write(driveway, 0, byte_read);
+                        loFTPStream.Write(buffer, 0, byte_read);
                         if (d.Callback != null)
                         {
                             d.Callback(byte_read_all);
@@ -516,9 +516,8 @@ namespace Lanrenex.Classes
                 Int64 c_l;
                 // A missing or non-numeric header fails to parse and leaves c_l at 0. So 0 can mean
                 // an empty file, an unknown size or an error.
-                bool resp = Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
+                Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
                 res = c_l;
-                Int64 total_size = c_l / 1024;
                 req.Abort();
                 myResponse.Close();
             }
@@ -647,14 +646,12 @@ namespace Lanrenex.Classes
                 try
                 {
                     byte[] output = new byte[8192];
-                    int byte_read_all = 0;
                     int byte_read = 0;
                     List<byte> result_list = new List<byte>();
                     while ((byte_read = filestream.Read(output, 0, 8192)) > 0)
                     {
                         
                         Console.WriteLine(byte_read);
-                        byte_read_all += byte_read;
                         for (int i = 0; i < byte_read; i++)
                         {
                             result_list.Add(output[i]);

@@ -27,7 +27,7 @@ namespace Lanrenex.Classes
 
             try
             {
-                CancleDownload(false);
+                CancelDownload(false);
                 HttpWebRequest loRequest = (HttpWebRequest)WebRequest.Create(Program.Account.GetRootHttp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
                 // Lets the connection be reused by the next HTTP request to the same host, which
@@ -41,30 +41,30 @@ namespace Lanrenex.Classes
                 // GetResponse throws WebException for error statuses such as 404, so a missing
                 // remote file fails here, before any local file is created.
                 loResponse = (HttpWebResponse)loRequest.GetResponse();
-                Stream loFTPStream = loResponse.GetResponseStream();
+                Stream loHTTPStream = loResponse.GetResponseStream();
                 string local_path = Program.Account.GetRootLocal() + "\\" + d.FileOut;
-                FileInfo dir_info = new FileInfo(local_path);
-                if (!dir_info.Directory.Exists)
+                FileInfo file_info = new FileInfo(local_path);
+                if (!file_info.Directory.Exists)
                 {
-                    dir_info.Directory.Create();
+                    file_info.Directory.Create();
                 }
                 BinaryWriter fs = new BinaryWriter(new StreamWriter(local_path).BaseStream);
                 try
                 {
-                    byte[] driveway = new byte[8192];
+                    byte[] buffer = new byte[8192];
                     int byte_read_all = 0;
                     int byte_read = 0;
-                    while ((byte_read = loFTPStream.Read(driveway, 0, 8192)) > 0)
+                    while ((byte_read = loHTTPStream.Read(buffer, 0, 8192)) > 0)
                     {
-                        if (IsDownloadDancle())
+                        if (IsDownloadCancel())
                         {
 
                             loRequest.Abort();
                             fs.Close();
                             fs = null;
-                            if (dir_info.Exists)
+                            if (file_info.Exists)
                             {
-                                dir_info.Delete();
+                                file_info.Delete();
                             }
                             if (d.Callback != null)
                             {
@@ -74,7 +74,7 @@ namespace Lanrenex.Classes
                         }
                         byte_read_all += byte_read;
                         // Write the data to the local file
-                        fs.Write(driveway, 0, byte_read);
+                        fs.Write(buffer, 0, byte_read);
                         if (d.Callback != null)
                         {
                             d.Callback(byte_read_all);
@@ -98,9 +98,9 @@ namespace Lanrenex.Classes
 
                 // The inner catch takes every exception, so these closes run after success, cancel
                 // and failure alike.
-                if (loFTPStream != null)
+                if (loHTTPStream != null)
                 {
-                    loFTPStream.Close();
+                    loHTTPStream.Close();
                 }
                 if (loResponse != null)
                 {
@@ -143,14 +143,14 @@ namespace Lanrenex.Classes
             //Отправляем запрос на ФТП
             try
             {
-                CancleDownload(false);
+                CancelDownload(false);
                 HttpWebRequest loRequest = (HttpWebRequest)WebRequest.Create(Program.Account.GetRootHttp() + "/" + d.FileIn);
                 loRequest.Credentials = new NetworkCredential(Program.Account.GetLogin(), Program.Account.GetPassword());
                 loRequest.KeepAlive = true;
                 loRequest.Method = WebRequestMethods.Http.Get;
                 HttpWebResponse loResponse = (HttpWebResponse)loRequest.GetResponse();
 
-                Stream loFTPStream = loResponse.GetResponseStream();
+                Stream loHTTPStream = loResponse.GetResponseStream();
                 string res = null;
                 //Получаем ответ
                 try
@@ -159,11 +159,11 @@ namespace Lanrenex.Classes
                     int byte_read_all = 0;
                     int byte_read = 0;
                     List<byte> result_list = new List<byte>();
-                    while ((byte_read = loFTPStream.Read(output, 0, 8192)) > 0)
+                    while ((byte_read = loHTTPStream.Read(output, 0, 8192)) > 0)
                     {
-                        if (IsDownloadDancle())
+                        if (IsDownloadCancel())
                         {
-                            CancleDownload(false);
+                            CancelDownload(false);
                             if (d.Callback != null)
                             {
                                 d.Callback(-1);
@@ -194,7 +194,7 @@ namespace Lanrenex.Classes
                     Console.WriteLine(exception);
                 }
                 // Closing the response stream releases the connection so KeepAlive can reuse it.
-                loFTPStream.Close();
+                loHTTPStream.Close();
                 
                 SetDownloadThread(null);
                 
@@ -251,10 +251,9 @@ namespace Lanrenex.Classes
                 req.Credentials = new NetworkCredential(Program.Account.Login, Program.Account.Password);
                 HttpWebResponse myResponse = (HttpWebResponse)req.GetResponse();
                 Int64 c_l;
-                bool resp = Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
+                Int64.TryParse(myResponse.Headers.Get("Content-Length"), out c_l);
 
                  res = c_l;
-                Int64 total_size = c_l / 1024;
                 req.Abort();
                 myResponse.Close();
             }

@@ -246,8 +246,7 @@ namespace Lanrenex.Classes
                     if (stream is StorageDirectory && ((StorageDirectory)stream).Files.Count == 0)
                         continue;
 
-                    string tmp = stream.CalculateRootTags(full);
-                    RootTags += "\n" + tmp + "\n";
+                    RootTags += "\n" + stream.CalculateRootTags(full) + "\n";
                 }
             }
             else
@@ -273,9 +272,8 @@ namespace Lanrenex.Classes
                         if (stream is StorageDirectory && ((StorageDirectory)stream).Files.Count == 0)
                             continue;
 
-                        string tmp = stream.CalculateRootTags(full);
                         // Each nesting level indents the child's lines by one more tab.
-                        RootTags += "\n\n\t" + tmp.Replace("\n", "\n\t") + "\n";
+                        RootTags += "\n\n\t" + stream.CalculateRootTags(full).Replace("\n", "\n\t") + "\n";
                     }
                 }
             }

@@ -50,8 +50,8 @@ namespace Lanrenex.Classes
                     // culture after this returns.
                     System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
 
-                    string hhmm = datetime[0].Replace('.', '/') + " 00:00:00";
-                    DateTime date = DateTime.Parse(hhmm);
+                    string dateText = datetime[0].Replace('.', '/') + " 00:00:00";
+                    DateTime date = DateTime.Parse(dateText);
                     TimeSpan span = DateTime.Now.Subtract(date);
 
                     return (int)span.TotalDays;
@@ -69,9 +69,7 @@ namespace Lanrenex.Classes
         {
             if (Size < 1024)
             {
-                int v = (int)value;
-                int ts = (int)Size;
-                return string.Format("{0} / {1} {2}", v, ts, UILocalization.FindLocalValue("FileSizeB"));
+                return string.Format("{0} / {1} {2}", value, Size, UILocalization.FindLocalValue("FileSizeB"));
             }
 
             int degree = 2;

@@ -27,7 +27,7 @@ namespace Lanrenex.Classes {
         /// Only used to skip leading indentation when detecting a tag. Indentation depth is counted
         /// by StreamLevel from tabs alone.
         /// </summary>
-        private char[] IgnoredSumbols = new char[] { ' ', '\t' };
+        private char[] IgnoredSymbols = new char[] { ' ', '\t' };
 
         /// <summary>
         /// Name, Description, Size, Hash, Link and Date lines apply to this stream. It is always
@@ -44,7 +44,7 @@ namespace Lanrenex.Classes {
         /// lines give Unknown, and the parser skips them.
         /// </summary>
         public StorageTag ParseTag(string line) {
-            line = line.TrimStart(IgnoredSumbols);
+            line = line.TrimStart(IgnoredSymbols);
 
             if (line.ToUpper().StartsWith("D:")) return StorageTag.Directory;
             if (line.ToUpper().StartsWith("F:")) return StorageTag.File;
@@ -325,8 +325,8 @@ namespace Lanrenex.Classes {
                             if (currentStream is StorageFile) {
                                 // Base 16 with up to eight digits: "1A" gives 26, and "FFFFFFFF"
                                 // gives -1 because the top bit maps to a negative int.
-                                string size = ExtractTagValue(line);
-                                (currentStream as StorageFile).SetHash(Convert.ToInt32(size, 16));
+                                string hash = ExtractTagValue(line);
+                                (currentStream as StorageFile).SetHash(Convert.ToInt32(hash, 16));
                             } else {
                                 MessageBox.Show("Stream is not file!\n" + line + "\nLine: " + (index + 1));
                             }

@@ -172,8 +172,7 @@ namespace Lanrenex.Classes
 
         public static void InitSystemLanguage()
         {
-            CultureInfo ci = CultureInfo.CurrentCulture;
-            String name = ci.Name;
+            String name = CultureInfo.CurrentCulture.Name;
             // A case-sensitive substring match, so the region part of a name such as "ru-RU" is
             // what matches.
             if (name.Contains("RU"))

@@ -73,7 +73,7 @@ namespace Lanrenex.Tests
         {
             ServerFile("cancel.bin", 200000);
             NetStream stream = NetStream.CreateStream();
-            List<int> values = Download(stream, "cancel.bin", v => { if (v > 0) stream.CancleDownload(true); });
+            List<int> values = Download(stream, "cancel.bin", v => { if (v > 0) stream.CancelDownload(true); });
             Assert.Equal(-2, values.Last());
             Assert.Equal(2, values.Count);
             Assert.False(File.Exists(Path.Combine(program.Data, "cancel.bin")));
@@ -87,7 +87,7 @@ namespace Lanrenex.Tests
             File.WriteAllText(Path.Combine(servers.Folder, "long.txt"), text);
             foreach (NetStream stream in new NetStream[] { NetStream.CreateStream(), new NetStreamFTP() })
             {
-                Assert.Equal(-2, Download(stream, "cancelled.bin", v => { if (v > 0) stream.CancleDownload(true); }).Last());
+                Assert.Equal(-2, Download(stream, "cancelled.bin", v => { if (v > 0) stream.CancelDownload(true); }).Last());
                 Assert.Equal(text, stream.ReadFileText("long.txt"));
             }
         }
@@ -178,14 +178,14 @@ namespace Lanrenex.Tests
             int messages = 0;
 
             box("login").Text = "nobody";
-            Dialogs.Answer(form => { messages++; form.Close(); }, () => Private.Click(view, "sing_Click"));
+            Dialogs.Answer(form => { messages++; form.Close(); }, () => Private.Click(view, "signIn_Click"));
             Assert.Equal(1, messages);
             Assert.Equal("dev", Program.Account.Login);
 
             Program.Account.Login = "other";
             box("login").Text = "Dev";
             box("password").Text = "secret";
-            Private.Click(view, "sing_Click");
+            Private.Click(view, "signIn_Click");
             Assert.Equal("dev", Program.Account.Login);
             Assert.Equal("secret", Program.Account.Password);
         }
