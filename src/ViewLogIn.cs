@@ -14,7 +14,7 @@ namespace Lanrenex.Classes
         private TextBox password;
         private RoundShape roundShape1;
         private Label cancel;
-        private Label sing;
+        private Label signIn;
         private Label label2;
         private Label label1;
         private Label label5;
@@ -25,13 +25,13 @@ namespace Lanrenex.Classes
             InitializeComponent();
         }
 
-        void label3_MouseEnter(object sender, EventArgs e)
+        void label_MouseEnter(object sender, EventArgs e)
         {
             Label send = (Label)sender;
             send.ForeColor = Color.LightGray;
         }
 
-        void label3_MouseLeave(object sender, EventArgs e)
+        void label_MouseLeave(object sender, EventArgs e)
         {
             Label send = (Label)sender;
             send.ForeColor = Color.WhiteSmoke;
@@ -46,13 +46,12 @@ namespace Lanrenex.Classes
         /// Login and password are lowercased before use, so sign-in ignores letter case in both.
         /// The lookup path repeats the login, e.g. "Bob" reads "bob/bob".
         /// </summary>
-        private void sing_Click(object sender, EventArgs e)
+        private void signIn_Click(object sender, EventArgs e)
         {
             string oldLogin = Program.Account.Login;
             string oldPass = Program.Account.Password;
             Program.Account.Login = login.Text.ToLower();
             Program.Account.Password = password.Text.ToLower();
-            string loginCurrent = login.Text.ToLower();
             string read = stream.ReadFileText(Program.Account.Login + "/" + Program.Account.Login);
 
             // A null read counts as a failed sign-in. The previous login and password are put back
@@ -84,7 +83,7 @@ namespace Lanrenex.Classes
             this.label5 = new Label();
             this.label1 = new Label();
             this.label2 = new Label();
-            this.sing = new Label();
+            this.signIn = new Label();
             this.cancel = new Label();
             this.roundShape1 = new RoundShape();
             this.viewButton3 = new RoundShape();
@@ -95,7 +94,7 @@ namespace Lanrenex.Classes
             // 
             this.panel1.BackColor = Color.FromArgb(40, 40, 43);
             this.panel1.Controls.Add(this.cancel);
-            this.panel1.Controls.Add(this.sing);
+            this.panel1.Controls.Add(this.signIn);
             this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.label1);
             this.panel1.Controls.Add(this.label5);
@@ -160,19 +159,19 @@ namespace Lanrenex.Classes
             this.label2.Text = "Пароль";
             this.label2.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // sing
+            // signIn
             // 
-            this.sing.Font = new Font("Century Gothic", 9f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-            this.sing.ForeColor = Color.WhiteSmoke;
-            this.sing.Location = new Point(166, 137);
-            this.sing.Name = "sing";
-            this.sing.Size = new Size(83, 28);
-            this.sing.TabIndex = 46;
-            this.sing.Text = "Войти";
-            this.sing.TextAlign = ContentAlignment.MiddleCenter;
-            this.sing.Click += new EventHandler(this.sing_Click);
-            this.sing.MouseEnter += new EventHandler(this.label3_MouseEnter);
-            this.sing.MouseLeave += new EventHandler(this.label3_MouseLeave);
+            this.signIn.Font = new Font("Century Gothic", 9f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+            this.signIn.ForeColor = Color.WhiteSmoke;
+            this.signIn.Location = new Point(166, 137);
+            this.signIn.Name = "signIn";
+            this.signIn.Size = new Size(83, 28);
+            this.signIn.TabIndex = 46;
+            this.signIn.Text = "Войти";
+            this.signIn.TextAlign = ContentAlignment.MiddleCenter;
+            this.signIn.Click += new EventHandler(this.signIn_Click);
+            this.signIn.MouseEnter += new EventHandler(this.label_MouseEnter);
+            this.signIn.MouseLeave += new EventHandler(this.label_MouseLeave);
             // 
             // cancel
             // 
@@ -185,8 +184,8 @@ namespace Lanrenex.Classes
             this.cancel.Text = "Отмена";
             this.cancel.TextAlign = ContentAlignment.MiddleCenter;
             this.cancel.Click += new EventHandler(this.cancel_Click);
-            this.cancel.MouseEnter += new EventHandler(this.label3_MouseEnter);
-            this.cancel.MouseLeave += new EventHandler(this.label3_MouseLeave);
+            this.cancel.MouseEnter += new EventHandler(this.label_MouseEnter);
+            this.cancel.MouseLeave += new EventHandler(this.label_MouseLeave);
             // 
             // roundShape1
             // 

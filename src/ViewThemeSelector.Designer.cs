@@ -61,9 +61,9 @@ namespace Lanrenex.Classes
             this.darkLabel.TabIndex = 1;
             this.darkLabel.Text = "Dark";
             this.darkLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.darkLabel.Click += new System.EventHandler(this.label2_Click);
-            this.darkLabel.MouseEnter += new System.EventHandler(this.label2_MouseEnter);
-            this.darkLabel.MouseLeave += new System.EventHandler(this.label2_MouseLeave);
+            this.darkLabel.Click += new System.EventHandler(this.themeLabel_Click);
+            this.darkLabel.MouseEnter += new System.EventHandler(this.label_MouseEnter);
+            this.darkLabel.MouseLeave += new System.EventHandler(this.label_MouseLeave);
             // 
             // lightLabel
             // 
@@ -77,9 +77,9 @@ namespace Lanrenex.Classes
             this.lightLabel.TabIndex = 2;
             this.lightLabel.Text = "Light";
             this.lightLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.lightLabel.Click += new System.EventHandler(this.label2_Click);
-            this.lightLabel.MouseEnter += new System.EventHandler(this.label2_MouseEnter);
-            this.lightLabel.MouseLeave += new System.EventHandler(this.label2_MouseLeave);
+            this.lightLabel.Click += new System.EventHandler(this.themeLabel_Click);
+            this.lightLabel.MouseEnter += new System.EventHandler(this.label_MouseEnter);
+            this.lightLabel.MouseLeave += new System.EventHandler(this.label_MouseLeave);
             // 
             // continueLabel
             // 
@@ -93,9 +93,9 @@ namespace Lanrenex.Classes
             this.continueLabel.TabIndex = 5;
             this.continueLabel.Text = "Continue";
             this.continueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.continueLabel.Click += new System.EventHandler(this.label6_Click);
-            this.continueLabel.MouseEnter += new System.EventHandler(this.label2_MouseEnter);
-            this.continueLabel.MouseLeave += new System.EventHandler(this.label2_MouseLeave);
+            this.continueLabel.Click += new System.EventHandler(this.continueLabel_Click);
+            this.continueLabel.MouseEnter += new System.EventHandler(this.label_MouseEnter);
+            this.continueLabel.MouseLeave += new System.EventHandler(this.label_MouseLeave);
             // 
             // ViewThemeSelector
             // 

@@ -25,7 +25,7 @@ namespace Lanrenex.Classes
             lightTheme = Program.LightTheme;
         }
 
-        private void label2_MouseEnter(object sender, EventArgs e)
+        private void label_MouseEnter(object sender, EventArgs e)
         {
             Label label = (Label)sender;
             // The selected label hovers in the checked colours and the others in the button
@@ -33,7 +33,7 @@ namespace Lanrenex.Classes
             label.ForeColor = selectedLabel == label ? checkedSelectedColor : buttonSelectedColor;
         }
 
-        private void label2_MouseLeave(object sender, EventArgs e)
+        private void label_MouseLeave(object sender, EventArgs e)
         {
             Label label = (Label)sender;
             label.ForeColor = selectedLabel == label ? checkedColor : buttonNormalColor;
@@ -50,13 +50,13 @@ namespace Lanrenex.Classes
             selectedLabel.ForeColor = checkedColor;
         }
 
-        private void label2_Click(object sender, EventArgs e)
+        private void themeLabel_Click(object sender, EventArgs e)
         {
             Label label = (Label)sender;
             SelectLabel(label);
         }
 
-        private void label6_Click(object sender, EventArgs e)
+        private void continueLabel_Click(object sender, EventArgs e)
         {
             lightTheme = selectedLabel == lightLabel;
             // The file is written only when the choice differs from the running theme, or further

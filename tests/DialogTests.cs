@@ -261,8 +261,8 @@ namespace Lanrenex.Tests
                     form.DialogResult = DialogResult.Cancel;
                     return;
                 }
-                Private.Click(selector, "label2_Click", selector.Controls.Find(label, true).Single());
-                form.BeginInvoke((MethodInvoker)(() => Private.Click(selector, "label6_Click")));
+                Private.Click(selector, "themeLabel_Click", selector.Controls.Find(label, true).Single());
+                form.BeginInvoke((MethodInvoker)(() => Private.Click(selector, "continueLabel_Click")));
             }, () => Program.ShowThemeSelector(null));
             return questions;
         }
