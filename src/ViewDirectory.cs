@@ -173,7 +173,7 @@ namespace Lanrenex.Classes
         /// Attached to ViewContent.Load, so SetContent runs when the control loads rather than when
         /// it is created.
         /// </summary>
-        private void OnLoad(object sender, EventArgs e)
+        private void viewContent_Load(object sender, EventArgs e)
         {
             ViewContent control = (ViewContent)sender;
             control.SetContent();
@@ -254,12 +254,12 @@ namespace Lanrenex.Classes
             }
             if (stream is StorageNotice)
             {
-                StorageNotice storageText = (StorageNotice)stream;
-                ViewNotice viewText = new ViewNotice(storageText);
-                viewText.Name = storageText.GetName(UILocalization.CurrentLanguage);
-                viewText.NoticeText = storageText.GetDescription(UILocalization.CurrentLanguage);
-                viewText.Size = new Size(40, 40);
-                viewStorage.Items.Controls.Add(viewText);
+                StorageNotice storageNotice = (StorageNotice)stream;
+                ViewNotice viewNotice = new ViewNotice(storageNotice);
+                viewNotice.Name = storageNotice.GetName(UILocalization.CurrentLanguage);
+                viewNotice.NoticeText = storageNotice.GetDescription(UILocalization.CurrentLanguage);
+                viewNotice.Size = new Size(40, 40);
+                viewStorage.Items.Controls.Add(viewNotice);
             }
             if (stream is StorageContent)
             {
@@ -268,7 +268,7 @@ namespace Lanrenex.Classes
                 viewContent.Name = storageContent.GetName(UILocalization.CurrentLanguage);
                 viewContent.Size = new Size(40, 40);
                 viewStorage.Items.Controls.Add(viewContent);
-                viewContent.Load += OnLoad;
+                viewContent.Load += viewContent_Load;
             }
         }
 
@@ -462,8 +462,8 @@ namespace Lanrenex.Classes
         {
             string path = storageDirectory.GetPath();
             string serverPath = path.Substring(Program.Account.RootLocal.Length);
-            bool created = netStream.DeleteDirectory(serverPath);
-            if (!created)
+            bool deleted = netStream.DeleteDirectory(serverPath);
+            if (!deleted)
                 MessageBox.Show("Error\n" + netStream.lastError);
             else
                 MessageBox.Show("Success");
@@ -538,8 +538,6 @@ namespace Lanrenex.Classes
 
                 this.hasUpdate = false;
                 this.hasNew = false;
-
-                this.hasUpdate = false;
 
                 this.UpdateBorderAngle(1f);
             }

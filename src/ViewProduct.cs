@@ -198,9 +198,9 @@ namespace Lanrenex.Classes
                 viewDownload1.Visible = false;
             }));
         }
-        private void Sync(SyncFunction asyncFunction)
+        private void Sync(SyncFunction function)
         {
-            Invoke(new MethodInvoker(() => { asyncFunction(); }));
+            Invoke(new MethodInvoker(() => { function(); }));
         }
         private void DownloadProcess(int value)
         {
@@ -416,11 +416,11 @@ namespace Lanrenex.Classes
                     }
                 case CoreExecuter.CommandID.OpenSelector:
                     {
-                        string ButtonList = CoreExecuter.Stack_PeekString();
-                        string Subject = CoreExecuter.Stack_PeekString();
+                        string reason = CoreExecuter.Stack_PeekString();
+                        string buttonList = CoreExecuter.Stack_PeekString();
                         UISelector dlg = new UISelector();
-                        dlg.SetReason(ButtonList);
-                        dlg.SetButtons(Subject);
+                        dlg.SetReason(reason);
+                        dlg.SetButtons(buttonList);
                         result = dlg.ShowDialog(this) == DialogResult.OK ? 1 : 0;
                         this.ParentForm.Update();
                         CoreExecuter.Stack_PushInt(dlg.returnIndex);
@@ -673,7 +673,6 @@ namespace Lanrenex.Classes
         }
         private List<FileInfo> GetProjectsList()
         {
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.Recent);
             DirectoryInfo info = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Recent));
             FileInfo[] files = info.GetFiles("*.sln.*");
             List<FileInfo> result = new List<FileInfo>();
@@ -918,7 +917,6 @@ namespace Lanrenex.Classes
                 return;
             }
             contextAdmin.Show(Cursor.Position);
-            var user = Program.Account.User;
         }
 
         private void ExecuteProduct()
@@ -941,7 +939,7 @@ namespace Lanrenex.Classes
             }
             else
             {
-                netStream.CancleDownload(true);
+                netStream.CancelDownload(true);
             }
         }
         private void DownloadProduct()
@@ -949,13 +947,13 @@ namespace Lanrenex.Classes
             if(!IsExecute())
             {
                 BeginExecute(UILocalization.FindLocalValue("NetDownloading"), UILocalization.FindLocalValue("NetInitialization"), storageFile.StorageType == StorageType.Online ? Color.DodgerBlue : Color.Coral);
-                string checker = storageFile.GetPath();
-                string downloadPath = checker.Substring(Program.Account.RootLocal.Length);
+                string localPath = storageFile.GetPath();
+                string downloadPath = localPath.Substring(Program.Account.RootLocal.Length);
                 netStream.DownloadAsync(downloadPath, DownloadProcess);
             }
             else
             {
-                netStream.CancleDownload(true);
+                netStream.CancelDownload(true);
             }
         }
         private void Frame_ClickLeft()
@@ -1029,7 +1027,7 @@ namespace Lanrenex.Classes
             DownloadProduct();
         }
 
-        private void clearLocaleFilesToolStripMenuItem_Click(object sender, EventArgs e)
+        private void clearLocalFilesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DialogResult dr = MessageBox.Show(UILocalization.FindLocalValue("clearLocalFiles") + "?","", MessageBoxButtons.YesNo);
             if (dr != DialogResult.Yes) return;
@@ -1052,14 +1050,13 @@ namespace Lanrenex.Classes
             {
                 return;
             }
-            string checker = storageFile.GetPath();
-            string uploadPath = checker.Substring(Program.Account.GetRootLocal().Length);
+            string localPath = storageFile.GetPath();
+            string uploadPath = localPath.Substring(Program.Account.GetRootLocal().Length);
             BeginExecute(UILocalization.FindLocalValue("NetDownloading"), UILocalization.FindLocalValue("NetInitialization"), Color.Violet);
-            var date = DateTime.Now;
-            String originalDate = date.ToString("g");
+            String originalDate = DateTime.Now.ToString("g");
             storageFile.Date = originalDate;
             Date = originalDate;
-            FileInfo info = new FileInfo(checker);
+            FileInfo info = new FileInfo(localPath);
             if (info.Exists)
             {
                 storageFile.SetSize((int)info.Length);
@@ -1128,28 +1125,28 @@ namespace Lanrenex.Classes
         }
         private void UpdateContentOrder_Local()
         {
-            string welcome = string.Format("{0}\n{1}\n{2}\n", Program.Account.crcBSP.ToString("X"), Program.Account.crcUI.ToString("X"), Program.Account.crcUpdater.ToString("X"));
-            string superBuffer = welcome + storageFile.GetBaseStream().CalculateRootTags(true);
-            if (!netStream.UploadFileText("Root/Root.cs", superBuffer))
+            string checksums = string.Format("{0}\n{1}\n{2}\n", Program.Account.crcBSP.ToString("X"), Program.Account.crcUI.ToString("X"), Program.Account.crcUpdater.ToString("X"));
+            string rootText = checksums + storageFile.GetBaseStream().CalculateRootTags(true);
+            if (!netStream.UploadFileText("Root/Root.cs", rootText))
             {
                 MessageBox.Show("Updating file list error.");
             }
             else MessageBox.Show("Done!");
             StreamWriter writer = new StreamWriter("Root.cs");
-            writer.Write(superBuffer);
+            writer.Write(rootText);
             writer.Close();
         }
         private void UpdateContentOrder()
         {
-            string welcome = string.Format("{0}\n{1}\n{2}\n", Program.Account.publicCrcBSP.ToString("X"),Program.Account.publicCrcUI.ToString("X"), Program.Account.publicCrcUpdater.ToString("X"));
-            string superBuffer = welcome + storageFile.GetBaseStream().CalculateRootTags(true);
-            if (!netStream.UploadFileText("Root/Root.cs", superBuffer))
+            string checksums = string.Format("{0}\n{1}\n{2}\n", Program.Account.publicCrcBSP.ToString("X"),Program.Account.publicCrcUI.ToString("X"), Program.Account.publicCrcUpdater.ToString("X"));
+            string rootText = checksums + storageFile.GetBaseStream().CalculateRootTags(true);
+            if (!netStream.UploadFileText("Root/Root.cs", rootText))
             {
                 MessageBox.Show("Updating file list error.");
             }
             else MessageBox.Show("Done!");
             StreamWriter writer = new StreamWriter("Root.cs");
-            writer.Write(superBuffer);
+            writer.Write(rootText);
             writer.Close();
         }
 
@@ -1160,8 +1157,8 @@ namespace Lanrenex.Classes
 
         private void deleteFromServerToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            string checker = storageFile.GetPath();
-            string deletePath = checker.Substring(Program.Account.RootLocal.Length);
+            string localPath = storageFile.GetPath();
+            string deletePath = localPath.Substring(Program.Account.RootLocal.Length);
 
             if(netStream.DeleteFile(deletePath))
             {
@@ -1264,9 +1261,8 @@ namespace Lanrenex.Classes
             }
             BinaryWriter writer = new BinaryWriter(new StreamWriter(result.FullName).BaseStream);
             BinaryReader reader = new BinaryReader(new StreamReader(install.FullName).BaseStream);
-            int length = Lanrenex.Properties.Resources.UnionOfflineInstaller.Length;
             var buffer = Lanrenex.Properties.Resources.UnionOfflineInstaller;
-            writer.Write(buffer,0,length);
+            writer.Write(buffer,0,buffer.Length);
             try
             {
                 int blockSize = 8192;
@@ -1357,7 +1353,7 @@ namespace Lanrenex.Classes
             {
                 DisableLabelNew();
                 UpdateLine.Interval = 500;
-                hasUpdate = hasNew = hasUpdate = false;
+                hasUpdate = hasNew = false;
                 UpdateBorderAngle(1.0f);
             }
         }
@@ -1689,7 +1685,7 @@ namespace Lanrenex.Classes
             this.clearLocalFiles.Name = "clearLocalFiles";
             this.clearLocalFiles.Size = new System.Drawing.Size(189, 22);
             this.clearLocalFiles.Text = "Clear local files";
-            this.clearLocalFiles.Click += new System.EventHandler(this.clearLocaleFilesToolStripMenuItem_Click);
+            this.clearLocalFiles.Click += new System.EventHandler(this.clearLocalFilesToolStripMenuItem_Click);
             // 
             // viewLocalFiles2
             // 
@@ -1747,7 +1743,7 @@ namespace Lanrenex.Classes
             this.clearLocalFiles3.Name = "clearLocalFiles3";
             this.clearLocalFiles3.Size = new System.Drawing.Size(189, 22);
             this.clearLocalFiles3.Text = "Clear local files";
-            this.clearLocalFiles3.Click += new System.EventHandler(this.clearLocaleFilesToolStripMenuItem_Click);
+            this.clearLocalFiles3.Click += new System.EventHandler(this.clearLocalFilesToolStripMenuItem_Click);
             // 
             // viewLocalFiles3
             // 
@@ -1815,7 +1811,7 @@ namespace Lanrenex.Classes
             this.clearLocalFilesToolStripMenuItem.Name = "clearLocalFilesToolStripMenuItem";
             this.clearLocalFilesToolStripMenuItem.Size = new System.Drawing.Size(189, 22);
             this.clearLocalFilesToolStripMenuItem.Text = "Clear local files";
-            this.clearLocalFilesToolStripMenuItem.Click += new System.EventHandler(this.clearLocaleFilesToolStripMenuItem_Click);
+            this.clearLocalFilesToolStripMenuItem.Click += new System.EventHandler(this.clearLocalFilesToolStripMenuItem_Click);
             // 
             // ViewProduct
             // 

@@ -35,7 +35,7 @@ namespace Lanrenex.Classes
         }
         public void UpdateItemBounds()
         {
-            ResourceManagerWindow owner = ((ResourceManagerWindow)(object)ParentForm);
+            ResourceManagerWindow owner = ((ResourceManagerWindow)ParentForm);
             // This assumes Parent is set, so it can only be called once the control is placed in a
             // container.
             Size = Parent.Size;
@@ -154,13 +154,13 @@ namespace Lanrenex.Classes
         {
             Invoke((MethodInvoker)(() =>
             {
-                StorageContent storageNotice = new StorageContent();
-                storageNotice.ObjectName = "UnnamedContent";
-                storageNotice.Level = storageDirectory.Level + 1;
-                storageNotice.SetParentStream(storageDirectory);
-                storageDirectory.Files.Add(storageNotice);
-                ViewContent cover = new ViewContent(storageNotice);
-                cover.Name = storageNotice.ObjectName;
+                StorageContent storageContent = new StorageContent();
+                storageContent.ObjectName = "UnnamedContent";
+                storageContent.Level = storageDirectory.Level + 1;
+                storageContent.SetParentStream(storageDirectory);
+                storageDirectory.Files.Add(storageContent);
+                ViewContent cover = new ViewContent(storageContent);
+                cover.Name = storageContent.ObjectName;
                 cover.Size = new Size(40, 40);
                 Items.Controls.Add(cover);
                 UpdateItemBounds();

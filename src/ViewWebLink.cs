@@ -135,7 +135,7 @@ namespace Lanrenex.Classes
             }
 
             // update content
-            StorageDirectory directory = (StorageDirectory)(object)storageWebLink.ParentStream;
+            StorageDirectory directory = (StorageDirectory)storageWebLink.ParentStream;
 
             currentPos = directory.Files.IndexOf(storageWebLink);
 
@@ -157,7 +157,7 @@ namespace Lanrenex.Classes
             }
 
             // update content
-            StorageDirectory directory = (StorageDirectory)(object)storageWebLink.ParentStream;
+            StorageDirectory directory = (StorageDirectory)storageWebLink.ParentStream;
 
             currentPos = directory.Files.IndexOf(storageWebLink);
 
@@ -227,7 +227,7 @@ namespace Lanrenex.Classes
         {
             // The item is removed from the data list before its control is removed from the
             // parent.
-            StorageDirectory directory = (StorageDirectory)(object)storageWebLink.ParentStream;
+            StorageDirectory directory = (StorageDirectory)storageWebLink.ParentStream;
 
             directory.Files.Remove(storageWebLink);
 

@@ -206,7 +206,7 @@ namespace Lanrenex.Tests
                 Zip(Product(folder), "", "");
                 ViewProduct view = Tile(form, StorageType.Equal);
 
-                Dialogs.Answer(dialog => dialog.DialogResult = DialogResult.Yes, () => Private.Click(view, "clearLocaleFilesToolStripMenuItem_Click"));
+                Dialogs.Answer(dialog => dialog.DialogResult = DialogResult.Yes, () => Private.Click(view, "clearLocalFilesToolStripMenuItem_Click"));
 
                 Assert.False(File.Exists(Product(folder)));
                 Assert.Equal(StorageType.NF, view.Storage);
