@@ -36,7 +36,7 @@ namespace Lanrenex.Classes
         private ToolStripMenuItem updateContent;
         private Label openInBrowser;
         private PictureBox pictureBoxTitle;
-        private Timer timerInital;
+        private Timer timerInitial;
 
         #region HTML_Template_for_video
 
@@ -70,9 +70,7 @@ namespace Lanrenex.Classes
             browser = new WebBrowser();
             Controls.Add(browser);
 
-            browser.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
-                            | AnchorStyles.Left)
-                            | AnchorStyles.Right));
+            browser.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             browser.IsWebBrowserContextMenuEnabled = false;
             browser.Location = new System.Drawing.Point(0, 20);
             browser.MinimumSize = new System.Drawing.Size(20, 20);
@@ -103,12 +101,12 @@ namespace Lanrenex.Classes
                 return;
 
             string colorString = ColorTranslator.ToHtml(this.BackColor);
-            string param = match.Groups[1].Value;
+            string videoId = match.Groups[1].Value;
 
             // StandbyServer selects the static thumbnail template instead of the iframe player.
             // The 96 and 87 are width and height percentages for {1} and {2}, {0} is the
             // background colour and {3} the video id.
-            string html = string.Format(Program.StandbyServer ? htmlPlayerImage : htmlPlayerVideo, colorString, 96, 87, param);
+            string html = string.Format(Program.StandbyServer ? htmlPlayerImage : htmlPlayerVideo, colorString, 96, 87, videoId);
 
             browser.DocumentText = html;
         }
@@ -138,7 +136,7 @@ namespace Lanrenex.Classes
             string[] link = linkProcessed.Split('#'); // optional height
 
             pictureBoxTitle.ImageLocation = link[0];
-            timerInital.Enabled = true;
+            timerInitial.Enabled = true;
             
             if(link.Length > 1)
             {
@@ -193,11 +191,10 @@ namespace Lanrenex.Classes
                 skipSizeChange = true;
 
                 float width = Width;
-                float height = Height;
 
                 // Keeps 16:9 below the 20 px strip where the browser starts. A width of 476 gives
                 // 267.75, so Height becomes 267 + 20 = 287.
-                height = width / 16f * 9f;
+                float height = width / 16f * 9f;
 
                 Height = (int)height + 20;
 
@@ -376,7 +373,7 @@ namespace Lanrenex.Classes
             }
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void openInBrowser_Click(object sender, EventArgs e)
         {
             Uri uri;
             if (Uri.TryCreate(storageContent.Url, UriKind.Absolute, out uri)
@@ -418,7 +415,7 @@ namespace Lanrenex.Classes
             openInBrowser.ForeColor = buttonNormalColor;
         }
 
-        private void timerInital_Tick(object sender, EventArgs e)
+        private void timerInitial_Tick(object sender, EventArgs e)
         {
             // InitialImage is null here, so this holds until ImageLocation has finished loading.
             // The timer keeps polling and the picture stays hidden until then.
@@ -429,12 +426,12 @@ namespace Lanrenex.Classes
             }
 
             // Once an image is present, ticks run as fast as the timer allows.
-            timerInital.Interval = 1;
+            timerInitial.Interval = 1;
             pictureBoxTitle.Visible = true;
 
             if (amp <= 0)
             {
-                timerInital.Enabled = false;
+                timerInitial.Enabled = false;
                 return;
             }
 
@@ -444,8 +441,7 @@ namespace Lanrenex.Classes
             mover += 0.05;
             amp -= 3;
 
-            double Y = amp * Math.Sin(mover);
-            pictureBoxTitle.Left = (int)Y;
+            pictureBoxTitle.Left = (int)(amp * Math.Sin(mover));
         }
 
         protected override void Dispose(bool disposing)
@@ -473,7 +469,7 @@ namespace Lanrenex.Classes
             updateContent = new ToolStripMenuItem();
             openInBrowser = new Label();
             pictureBoxTitle = new PictureBox();
-            timerInital = new Timer(components);
+            timerInitial = new Timer(components);
             contextMenuStrip1.SuspendLayout();
             ((ISupportInitialize)(pictureBoxTitle)).BeginInit();
             SuspendLayout();
@@ -569,7 +565,7 @@ namespace Lanrenex.Classes
             openInBrowser.TabIndex = 1;
             openInBrowser.Text = "Открыть в браузере";
             openInBrowser.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            openInBrowser.Click += new EventHandler(label1_Click);
+            openInBrowser.Click += new EventHandler(openInBrowser_Click);
             openInBrowser.MouseEnter += new EventHandler(openInBrowser_MouseEnter);
             openInBrowser.MouseLeave += new EventHandler(openInBrowser_MouseLeave);
             // 
@@ -587,9 +583,9 @@ namespace Lanrenex.Classes
             pictureBoxTitle.Click += new EventHandler(ViewContent_Click);
             pictureBoxTitle.MouseDown += new MouseEventHandler(ViewContent_MouseDown);
             // 
-            // timerInital
+            // timerInitial
             // 
-            timerInital.Tick += new EventHandler(timerInital_Tick);
+            timerInitial.Tick += new EventHandler(timerInitial_Tick);
             // 
             // ViewContent
             // 

@@ -97,18 +97,18 @@ namespace Lanrenex.Classes
                 {
                     drawBrushSingle = new SolidBrush(Color.DeepPink);
                     SizeF thisSize = g.MeasureString(msg, this.Font);
-                    int width = (int)thisSize.Width / 2 - 1;
-                    int height = (int)(h * line + 23 + h / 2);
-                    Rectangle drawRectangle = new Rectangle(width, height, 3, 3);
+                    int left = (int)thisSize.Width / 2 - 1;
+                    int top = (int)(h * line + 23 + h / 2);
+                    Rectangle drawRectangle = new Rectangle(left, top, 3, 3);
                     g.DrawEllipse(Pens.DeepPink, drawRectangle);
                 }
                 else if (i == 0 && msg == "*")
                 {
                     drawBrushSingle = new SolidBrush(Color.DeepPink);
                     SizeF thisSize = g.MeasureString(msg, this.Font);
-                    int width = (int)thisSize.Width / 2 - 1;
-                    int height = (int)(h * line + 23 + h / 2);
-                    Rectangle drawRectangle = new Rectangle(width, height, 3, 3);
+                    int left = (int)thisSize.Width / 2 - 1;
+                    int top = (int)(h * line + 23 + h / 2);
+                    Rectangle drawRectangle = new Rectangle(left, top, 3, 3);
                     g.DrawRectangle(Pens.DeepPink, drawRectangle);
                 }
                 else
@@ -192,14 +192,12 @@ namespace Lanrenex.Classes
                             {
                                 // The bullet square is measured with the card font rather than the
                                 // code font. Only an exact "*" is replaced by a blank when drawn.
-                                SolidBrush drawBrushCurrent = new SolidBrush(Color.DeepPink);
                                 SizeF thisSize = g.MeasureString(msg, this.Font);
                                 thisSize.Width *= fontSizeMult;
-                                int width = (int)thisSize.Width / 2 - 1;
-                                int height = (int)(h * line + 23 + h / 2);
-                                Rectangle drawRectangle = new Rectangle(width, height, 3, 3);
+                                int left = (int)thisSize.Width / 2 - 1;
+                                int top = (int)(h * line + 23 + h / 2);
+                                Rectangle drawRectangle = new Rectangle(left, top, 3, 3);
                                 g.DrawRectangle(Pens.DeepPink, drawRectangle);
-                                drawBrushCurrent.Dispose();
                             }
                 Color curColor = ccolor;
                 if (!haveComment)
@@ -311,23 +309,23 @@ namespace Lanrenex.Classes
             //редактируем цвет текста в заголовке
             {
                 drawColor = Color.DeepPink;
-                string getname = storageNotice.GetName(UILocalization.CurrentLanguage);
+                string title = storageNotice.GetName(UILocalization.CurrentLanguage);
                 // "CODE:" is checked before "INFO:", and "INFO:" turns on both modes. A title
                 // "CODE:INFO:x" therefore shows as "x" in info mode.
-                if (getname.StartsWith("CODE:"))
+                if (title.StartsWith("CODE:"))
                 {
-                    getname = getname.Remove(0, 5);
+                    title = title.Remove(0, 5);
                     codeMode = true;
                 }
-                Font meFont = new Font(Font.FontFamily, 11.25f, FontStyle.Regular);
-                if (getname.StartsWith("INFO:"))
+                Font titleFont = new Font(Font.FontFamily, 11.25f, FontStyle.Regular);
+                if (title.StartsWith("INFO:"))
                 {
-                    getname = getname.Remove(0, 5);
+                    title = title.Remove(0, 5);
                     codeMode = infoMode = true;
                 }
                 SolidBrush drawBrush = new SolidBrush(drawColor);
-                g.DrawString(getname, meFont, drawBrush, 0, 0);
-                meFont.Dispose();
+                g.DrawString(title, titleFont, drawBrush, 0, 0);
+                titleFont.Dispose();
                 drawBrush.Dispose();
             }
 
@@ -352,14 +350,14 @@ namespace Lanrenex.Classes
             Pen borderPen = new Pen(borderColor);
 
             // The rule under the title is the title colour at alpha 120.
-            Pen thenBorderPen = new Pen(Color.FromArgb(120, drawColor));
+            Pen rulePen = new Pen(Color.FromArgb(120, drawColor));
 
             borderPen.Width = thick;
-            thenBorderPen.Width = thick;
+            rulePen.Width = thick;
 
-            g.DrawLine(thenBorderPen, px, py, px + w, py);
+            g.DrawLine(rulePen, px, py, px + w, py);
             borderPen.Dispose();
-            thenBorderPen.Dispose();
+            rulePen.Dispose();
         }
 
         public int CalculateBestHeight()
@@ -380,17 +378,17 @@ namespace Lanrenex.Classes
         {
             // Setting Height inside Resize raises Resize again. The flag skips that nested call so
             // the handler does not recurse.
-            if (singleStep)
+            if (resizing)
             {
-                singleStep = false;
+                resizing = false;
                 return;
             }
 
-            singleStep = true;
+            resizing = true;
             this.Height = Math.Max(CalculateBestHeight(), 10);
-            singleStep = false;
+            resizing = false;
         }
-        bool singleStep = false;
+        bool resizing = false;
 
         private void moveUp_Click(object sender, EventArgs e)
         {
