@@ -36,11 +36,11 @@ namespace Lanrenex.Classes
         protected void OnScrollTimer(object sender, EventArgs e)
         {
             int Min = VerticalScroll.Minimum;
-            int Newpoz = scroll + (int)MoveDistance;
+            int newPosition = scroll + (int)MoveDistance;
             // The top position is capped at Maximum minus LargeChange, so the last page is never
             // scrolled past.
             int Max = VerticalScroll.Maximum - VerticalScroll.LargeChange;
-            scroll = Lim(Min, Newpoz, Max);
+            scroll = Lim(Min, newPosition, Max);
 
             VerticalScroll.Value = scroll;
 

@@ -64,8 +64,8 @@ namespace Lanrenex.Classes
             this.scroller.Size = new Size(15, 0x141);
             this.scroller.TabIndex = 0;
             this.scroller.MouseDown += new MouseEventHandler(this.scroller_MouseDown);
-            this.scroller.MouseEnter += new EventHandler(this.roundShape1_MouseEnter);
-            this.scroller.MouseLeave += new EventHandler(this.roundShape1_MouseLeave);
+            this.scroller.MouseEnter += new EventHandler(this.scroller_MouseEnter);
+            this.scroller.MouseLeave += new EventHandler(this.scroller_MouseLeave);
             this.scroller.MouseMove += new MouseEventHandler(this.scroller_MouseMove);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
@@ -76,12 +76,12 @@ namespace Lanrenex.Classes
             this.ResumeLayout(false);
         }
 
-        private void roundShape1_MouseEnter(object sender, EventArgs e)
+        private void scroller_MouseEnter(object sender, EventArgs e)
         {
             this.scroller.FadeIn();
         }
 
-        private void roundShape1_MouseLeave(object sender, EventArgs e)
+        private void scroller_MouseLeave(object sender, EventArgs e)
         {
             this.scroller.FadeOut();
         }
@@ -161,8 +161,7 @@ namespace Lanrenex.Classes
                 this.nextScroll = (int)((this.lastControl.VerticalScroll.Maximum - base.Height) * positionRatio);
                 if (this.lastControl is FlowLayoutPanelEx)
                 {
-                    FlowLayoutPanelEx c = (FlowLayoutPanelEx)this.lastControl;
-                    c.UpdateScroll(this.nextScroll);
+                    ((FlowLayoutPanelEx)this.lastControl).UpdateScroll(this.nextScroll);
                 }
                 else
                 {

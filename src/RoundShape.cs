@@ -94,13 +94,13 @@ namespace Lanrenex.Classes
 
             // The start and end colours are the same, so this is a solid BackColor fill. It is
             // drawn after the outline or gradient, so only the ring outside PathIn stays visible.
-            using (LinearGradientBrush brush2 = new LinearGradientBrush(ClientRectangle, this.BackColor, this.BackColor, LinearGradientMode.Vertical))
+            using (LinearGradientBrush backBrush = new LinearGradientBrush(ClientRectangle, this.BackColor, this.BackColor, LinearGradientMode.Vertical))
             using (GraphicsPath pathIn = PathIn)
             {
-                e.Graphics.FillPath(brush2, pathIn);
+                e.Graphics.FillPath(backBrush, pathIn);
             }
 
-            using (SolidBrush brush3 = new SolidBrush(this.ForeColor))
+            using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
             using (StringFormat format = new StringFormat())
             {
                 format.Alignment = StringAlignment.Center;
@@ -108,7 +108,7 @@ namespace Lanrenex.Classes
                 Rectangle clientRectangle = ClientRectangle;
                 // The text is inset by one pixel to stay inside the border path.
                 clientRectangle.Inflate(-1, -1);
-                e.Graphics.DrawString(Text, Font, brush3, clientRectangle, format);
+                e.Graphics.DrawString(Text, Font, textBrush, clientRectangle, format);
             }
         }
 

@@ -131,7 +131,7 @@ namespace Lanrenex.Classes
                 }
                 else
                 {
-                    SetBorderColor(StorageBook.FadeColor(ButtonBorderColor, hover ? Color.Transparent : Color.FromArgb(Program.LightTheme ? (int)5 : (int)80, Program.LightTheme ? (int)185 : (int)80, Program.LightTheme ? (int)92 : (int)80)));
+                    SetBorderColor(StorageBook.FadeColor(ButtonBorderColor, hover ? Color.Transparent : Color.FromArgb(Program.LightTheme ? 5 : 80, Program.LightTheme ? 185 : 80, Program.LightTheme ? 92 : 80)));
                     FadeColor = Color.FromArgb(0, ButtonBorderColor.R, ButtonBorderColor.G, ButtonBorderColor.B);
                 }
             }
@@ -150,7 +150,7 @@ namespace Lanrenex.Classes
                 }
                 else
                 {
-                    SetBorderColor(StorageBook.FadeColor(ButtonBorderColor, hover? Color.Transparent : Color.FromArgb(Program.LightTheme ? (int)130 : (int)80, Program.LightTheme ? (int)160 : (int)80, Program.LightTheme ? (int)200 : (int)80)));
+                    SetBorderColor(StorageBook.FadeColor(ButtonBorderColor, hover? Color.Transparent : Color.FromArgb(Program.LightTheme ? 130 : 80, Program.LightTheme ? 160 : 80, Program.LightTheme ? 200 : 80)));
                     FadeColor = Color.FromArgb(0, ButtonBorderColor.R, ButtonBorderColor.G, ButtonBorderColor.B);
                 }
             }
@@ -299,7 +299,6 @@ namespace Lanrenex.Classes
                         using (GraphicsPath pathBorder = GetRoundedRectangle(rectBorder, BorderRound))
                         using (Pen penSurface2 = new Pen(this.Parent.BackColor, smoothSize))
                         using (Pen penBorder2 = new Pen(ButtonBorderColor, BorderSize))
-                        using (Brush windowColorBrush = new SolidBrush(DefaultColor))
                         {
                             penBorder2.Alignment = PenAlignment.Inset;
                             this.Region = new Region(pathSurface);

@@ -111,15 +111,15 @@ namespace Lanrenex.Classes
             base.ResumeLayout(false);
         }
 
-        public void FadeIn(double intensity_)
+        public void FadeIn(double intensity)
         {
             // Sets the starting intensity before fading. For example, in dark mode 2.0 starts at
             // 1.0, and in the light theme 2.0 starts at 0.5.
-            double intensity = Program.LightTheme ? 1 / intensity_: 1 * (intensity_ * .5);
+            double startIntensity = Program.LightTheme ? 1 / intensity: 1 * (intensity * .5);
             if(ChangeFadeIn != null){
                 ChangeFadeIn(this, new System.EventArgs());
             }
-            this.ColorIntensity = intensity;
+            this.ColorIntensity = startIntensity;
             // Each fade method enables one timer and disables the other, so the two never run
             // together.
             this.changeColorEnter.Enabled = true;
@@ -132,10 +132,9 @@ namespace Lanrenex.Classes
             this.changeColorLeave.Enabled = false;
         }
 
-        public void FadeOut(double intensity_)
+        public void FadeOut(double intensity)
         {
-            double intensity = Program.LightTheme ? 1 / intensity_: 1 * (intensity_ * .5);
-            this.ColorIntensity = intensity;
+            this.ColorIntensity = Program.LightTheme ? 1 / intensity: 1 * (intensity * .5);
             this.changeColorEnter.Enabled = false;
             this.changeColorLeave.Enabled = true;
         }

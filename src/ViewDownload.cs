@@ -153,8 +153,8 @@ namespace Lanrenex.Classes
 
             // Min 0, Max 100 and Value 40 give 0.4, so 60 of the 150 pixels are filled. Values
             // outside the range are clamped to an empty or a full bar.
-            double procent = (double)(_Value - _Min) / (double)(_Max - _Min);
-            int prog = MathBounds(0, (int)((double)s * procent), s);
+            double ratio = (double)(_Value - _Min) / (_Max - _Min);
+            int prog = MathBounds(0, (int)(s * ratio), s);
             g.DrawLine(progressPen, xline, yline, xline + prog, yline);
             linePen.Dispose();
             progressPen.Dispose();
